@@ -5,7 +5,7 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet restore -v q tests/Tests.csproj >/dev/null
-for p in 002_NetworkSettingsBrivalin/NetworkSettings_Brivalin.csproj; do
+for p in 002_NetworkSettingsBrivalin/NetworkSettings_Brivalin.csproj 001_ECR3/ECR3.csproj; do
 	[ -f "$p" ] && dotnet build -nologo -v q "$p" >/tmp/ecr3_build.log 2>&1 || { cat /tmp/ecr3_build.log; exit 1; }
 done
 [ -f stubs/build.sh ] && bash stubs/build.sh
@@ -15,7 +15,7 @@ nuget=$(dotnet nuget locals global-packages --list | sed 's/^[^:]*: *//')
 shim=""; [ -f bin/libptyshim.so ] && shim="$PWD/bin/libptyshim.so"
 cd bin/tests
 set +e
-LD_PRELOAD="$shim" xvfb-run -a mono "$nuget/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" Tests.dll -noshadow 2>&1 | tee /tmp/ecr3_tests.log
+LD_PRELOAD="$shim" xvfb-run -a mono "$nuget/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" Tests.dll -noshadow -parallel none 2>&1 | tee /tmp/ecr3_tests.log
 rc=${PIPESTATUS[0]}
 set -e
 total=$(grep -oE "Total: [0-9]+" /tmp/ecr3_tests.log | tail -1 | grep -oE "[0-9]+")

@@ -1,4 +1,3 @@
-using well_common4;
 using System;
 using System.Collections;
 using System.ComponentModel;

@@ -7,7 +7,6 @@ using System.IO.Ports;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
-using ECR3.data_layer;
 using ECR3.Properties;
 using Microsoft.Win32;
 

@@ -448,7 +448,7 @@ namespace ECR3
                                 cmd.Add(BaseECR.b_encode(string.Format("{0}", Program.paytype_names[i]), 10, ' '));//Payment name
                                 // The fh scale applies here with the same digit format as the
                                 // price.
-                                cmd.Add(BaseECR.b_str(string.Format("{0}{1}", (int)((sedt.sale_hdr.paid[i] ?? 0M) * fh), Program.decimal_point).PadLeft(9, '0')));//Amount
+                                cmd.Add(BaseECR.b_str(string.Format("{0}{1}", (int)(((decimal?)sedt.sale_hdr.paid[i] ?? 0M) * fh), Program.decimal_point).PadLeft(9, '0')));//Amount
                                 cmd.Add(BaseECR.b_str("1"));//Print Payment type name
 
                                 byte[] b = BaseECR.pack_cmd(cmd);

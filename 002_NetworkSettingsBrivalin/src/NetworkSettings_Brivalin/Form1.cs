@@ -185,6 +185,21 @@ namespace NetworkSettings_Brivalin
             
             PDiag.PerformSafe(Translator.Tr("Searching.."), Translator.Tr("Searching for Fiscal Device"), delegate(PDiag pd)
             {
+                // each baud the tool offers, fastest first, on every serial port; the first that
+                // answers a ping is kept
+                foreach (int b in new int[] { 115200, 57600, 38400, 19200, 9600 })
+                    foreach (string p in SerialPort.GetPortNames())
+                    {
+                        try
+                        {
+                            FiscalDevice.ServerSetDeviceSerialPortSettings(p, b);
+                            FiscalDevice.PingWithOpen(true);
+                            portname = p;
+                            baud = b;
+                            return;
+                        }
+                        catch { }
+                    }
             });
 
             tsCmbPorts.Text = portname;
@@ -564,7 +579,7 @@ namespace NetworkSettings_Brivalin
 
                     while (notValid)
                     {
-                        if (Regex.IsMatch(curr, "^COM\\d+$") == false)
+                        if (Regex.IsMatch(curr, "^(COM\\d+|/dev/tty\\w+)$") == false)
                         {
                             curr = curr.Remove(curr.Length - 1, 1);
                         }

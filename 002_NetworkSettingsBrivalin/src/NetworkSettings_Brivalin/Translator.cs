@@ -104,7 +104,7 @@ Network settings are not supported!@Οι ρυθμίσεις δικτύου δε�
 
         public static void INIT()
         {
-            foreach (var item in translation.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries))
+            foreach (var item in translation.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries))
             {
                 translate.Add(item.Split('@')[0], item.Split('@')[1]);
             }

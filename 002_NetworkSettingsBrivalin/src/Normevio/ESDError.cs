@@ -55,6 +55,8 @@ namespace Normevio {
         INVALID_STATUS                  = 262,
         CRC                             = 263,
         INCORECT_INPUT_DATA             = 264,
+        BAD_INPUT_DATA                  = 265,
+        BAD_RESPONSE                    = 266,
         /// <summary>
         /// Catch-all for results that match no listed code.
         /// </summary>

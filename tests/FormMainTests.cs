@@ -1,0 +1,57 @@
+// Tests of ECR3's main window: built as Main builds it, each kept tab's grid carries its editor, and the language menu switches the texts and back.
+using System.Reflection;
+using System.Windows.Forms;
+using ECR3;
+using Xunit;
+
+namespace Tests
+{
+	public class FormMainTests
+	{
+		static object field(object o, string name)
+		{
+			return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(o);
+		}
+
+		static void click_language(FormMain f, string code)
+		{
+			ToolStripItem mi = ((ToolStripDropDownButton)field(f, "toolStripDropDownButton1")).DropDownItems[code];
+			typeof(FormMain).GetMethod("LangToolStrip_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { mi, System.EventArgs.Empty });
+		}
+
+		[Fact]
+		public void kept_tabs_have_their_editors_and_language_switches()
+		{
+			Program.lang = "en";
+			using (FormMain f = new FormMain())
+			{
+				Assert.Same(f, Program.form_main);
+				string[] kept = { "tabItems", "tabSubgroups", "tabClients", "tabOperators", "tabCategories", "tabCompanyInfo", "tabSettings",
+					"tabUOM", "tabSales", "tabLogo", "tabReport1", "tabReport2", "tabReport3", "tabReport4", "tabReport5" };
+				Assert.Equal(kept.Length, f.tabMain.TabPages.Count);
+				int grids = 0;
+				foreach (string name in kept)
+					foreach (Control c in f.tabMain.TabPages[name].Controls)
+						if (c is ECRDataGrid)
+						{
+							Assert.IsAssignableFrom<BaseECR>(c.Tag);
+							grids++;
+						}
+				Assert.Equal(10, grids);
+				Assert.IsType<EDItems>(((Control)field(f, "dataItems")).Tag);
+				Assert.IsType<EDDept>(((Control)field(f, "dataDepartments")).Tag);
+				Assert.IsType<FPSale>(((Control)field(f, "dataSales")).Tag);
+
+				DataGridViewColumn name_col = (DataGridViewColumn)field(f, "item_name");
+				Assert.Equal("Name", name_col.HeaderText);
+				click_language(f, "el");
+				Assert.Equal("el", Program.lang);
+				Assert.Equal("Όνομα", name_col.HeaderText);
+				Assert.Equal("Είδη", f.tabMain.TabPages["tabItems"].Text);
+				click_language(f, "en");
+				Assert.Equal("Name", name_col.HeaderText);
+				Assert.Equal("Items", f.tabMain.TabPages["tabItems"].Text);
+			}
+		}
+	}
+}
