@@ -1,16 +1,10 @@
-// Tests of ECR3's dialogs and invoice template: price factor, client discounts, prepare_invoice (device side: a loopback socket in the test).
+// Tests of ECR3's dialogs: price factor, client discounts (prepare_invoice is tested against the device stand-in in ReportSaleTests).
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
-using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using System.Xml;
 using ECR3;
-using Normevio;
 using Xunit;
 
 namespace Tests
@@ -103,59 +97,6 @@ namespace Tests
 				Assert.Equal(new[] { 0, 0, 3, 0, 0, 1 }, new[] { dsc[0], dsc[1], dsc[2], dsc[3], dsc[4], dsc[5] });
 				Assert.Equal(2, Convert.ToInt32(clients[cd, r].Value));
 			}
-		}
-
-		[Fact]
-		public void invoice_template_gets_every_placeholder_filled()
-		{
-			string[] records = { "\x11" + "2;1.50;3.00;Coffee;24;1;A;x", "\x13" + "0;1;0;10;0.30;;24", "\x19" + "Cash",
-				"\x1A" + "1;0;0;3.30", "\x16" + "3.30", "\x17" + "0.64;A", "\x18" + "0.00;A", "@" };
-			var reply = new List<byte> { 6 };
-			foreach (string rec in records)
-				reply.AddRange(ecr.frame(Encoding.ASCII.GetBytes(rec)));
-			var l = new TcpListener(IPAddress.Loopback, 0);
-			l.Start();
-			var peer = new Thread(() =>
-			{
-				using (Socket s = l.AcceptSocket())
-				{
-					byte[] b = new byte[1];
-					while (s.Receive(b) == 1 && b[0] != 3) ;
-					s.Send(reply.ToArray());
-					Thread.Sleep(500);
-				}
-			});
-			peer.Start();
-			ESD.sock = new TcpClient("127.0.0.1", ((IPEndPoint)l.LocalEndpoint).Port) { ReceiveTimeout = 2000 };
-			try
-			{
-				using (FormMain f = new FormMain())
-				{
-					get<ToolStripComboBox>(f, "portToolStripComboBox").Text = "127.0.0.1";
-					get<ToolStripComboBox>(f, "speedToolStripComboBox").SelectedIndex = 0;
-					// company header line n is record F0+n, 35 bytes as the device keeps it
-					byte[] hdr = new byte[36];
-					hdr[0] = 0xF0;
-					Encoding.ASCII.GetBytes("MY SHOP".PadRight(35), 0, 35, hdr, 1);
-					get<ArrayList>(f, "company_info").Add(hdr);
-					DataGridView inv = get<DataGridView>(f, "dataReportInvoices");
-					inv[get<DataGridViewColumn>(f, "rpt1_invoice").Name, inv.Rows.Add()].Value = "12";
-					string res = (string)call(f, "prepare_invoice", 0, true);
-					Assert.DoesNotContain("$$", res);
-					Assert.DoesNotContain("@@", res);
-					Assert.DoesNotContain("{", res);
-					var doc = new XmlDocument();
-					doc.LoadXml("<r>" + res + "</r>");
-					Assert.Equal("MY SHOP", doc.SelectSingleNode("//company/line").InnerText);
-					Assert.Equal("Coffee", doc.SelectSingleNode("//sale/@name").Value);
-					Assert.Equal("0.58", doc.SelectSingleNode("//sale/@vat").Value);
-					Assert.Equal("%", doc.SelectSingleNode("//discount/@percent").Value);
-					Assert.Equal("Cash", doc.SelectSingleNode("//payment_name").InnerText);
-					Assert.Equal("3.30", doc.SelectSingleNode("//payment/@amount").Value);
-					Assert.Equal("0.64", doc.SelectSingleNode("//vat/@amount").Value);
-				}
-			}
-			finally { ESD.sock.Close(); ESD.sock = null; l.Stop(); peer.Join(); }
 		}
 	}
 }

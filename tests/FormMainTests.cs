@@ -1,4 +1,4 @@
-// Tests of ECR3's main window: built as Main builds it, each kept tab's grid carries its editor, and the language menu switches the texts and back.
+// Tests of ECR3's main window: built as Main builds it, each kept tab's grid carries its editor, the language menu switches the texts and back, and combo cells show and commit their item texts.
 using System.Reflection;
 using System.Windows.Forms;
 using ECR3;
@@ -51,6 +51,24 @@ namespace Tests
 				click_language(f, "en");
 				Assert.Equal("Name", name_col.HeaderText);
 				Assert.Equal("Items", f.tabMain.TabPages["tabItems"].Text);
+			}
+		}
+
+		[Fact]
+		public void combo_cells_show_and_commit_the_item_text()
+		{
+			using (FormMain f = new FormMain())
+			{
+				f.Show();
+				DataGridView g = (DataGridView)field(f, "dataCompanyInfo");
+				DataGridViewCell cell = g[((DataGridViewColumn)field(f, "hdr_align")).Index, 0];
+				Assert.Equal("Left", cell.FormattedValue);
+				g.CurrentCell = cell;
+				g.BeginEdit(true);
+				((ComboBox)g.EditingControl).SelectedIndex = 1;
+				g.EndEdit();
+				Assert.Equal(1, cell.Value);
+				Assert.Equal("Center", cell.FormattedValue);
 			}
 		}
 	}

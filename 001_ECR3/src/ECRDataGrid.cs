@@ -140,6 +140,53 @@ namespace ECR3
             }
         }
 
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            // .NET keeps the selection on a right click, Mono moves it; the context menu (clone)
+            // works on the selected rows.
+            if (e.Button != MouseButtons.Right)
+                base.OnMouseDown(e);
+        }
+
+        protected override void OnRowsAdded(DataGridViewRowsAddedEventArgs e)
+        {
+            // .NET hands a text column's MaxInputLength to its cells, Mono does not; the code reads
+            // the limit from the cells.
+            for (int r = e.RowIndex; r < e.RowIndex + e.RowCount && r < Rows.Count; r++)
+                foreach (DataGridViewColumn c in Columns)
+                    if (c is DataGridViewTextBoxColumn && Rows[r].Cells[c.Index] is DataGridViewTextBoxCell)
+                        ((DataGridViewTextBoxCell)Rows[r].Cells[c.Index]).MaxInputLength = ((DataGridViewTextBoxColumn)c).MaxInputLength;
+            base.OnRowsAdded(e);
+        }
+
+        // .NET shows a combo cell's item text and commits the selected item's value; Mono shows
+        // the value and parses the item text, which fails: both are mapped through cb_list items.
+        protected override void OnCellFormatting(DataGridViewCellFormattingEventArgs e)
+        {
+            DataGridViewComboBoxColumn c = e.ColumnIndex >= 0 ? Columns[e.ColumnIndex] as DataGridViewComboBoxColumn : null;
+            if (c != null && c.DataSource is IEnumerable && e.Value != null)
+                foreach (object o in (IEnumerable)c.DataSource)
+                    if (o is cb_list && ((cb_list)o).Value.ToString() == e.Value.ToString())
+                    {
+                        e.Value = ((cb_list)o).Display;
+                        e.FormattingApplied = true;
+                        break;
+                    }
+            base.OnCellFormatting(e);
+        }
+
+        protected override void OnDataError(bool displayErrorDialogIfNoHandler, DataGridViewDataErrorEventArgs e)
+        {
+            ComboBox cb = EditingControl as ComboBox;
+            if (cb != null && cb.SelectedItem is cb_list && (e.Context & DataGridViewDataErrorContexts.Commit) != 0)
+            {
+                this[e.ColumnIndex, e.RowIndex].Value = ((cb_list)cb.SelectedItem).Value;
+                e.ThrowException = false;
+                return;
+            }
+            base.OnDataError(displayErrorDialogIfNoHandler, e);
+        }
+
         protected override void OnUserAddedRow(DataGridViewRowEventArgs e)
         {
             base.OnUserAddedRow(e);

@@ -220,6 +220,12 @@ namespace ECR3
             {
                 Program.Error(ex.Message);
             }
+            finally
+            {
+                // As after every other device job: a socket left open would serve the next job
+                // whatever the port box says.
+                if (Normevio.ESD.sock != null) { Normevio.ESD.sock.Close(); Normevio.ESD.sock = null; }
+            }
         }
 
         private void pdi_report(string cmd, TextBox tb_out, bool inv)
@@ -305,7 +311,7 @@ namespace ECR3
                     // the TextBox.
                     tb_out.Text = text.Replace("\r\r", "\r\n").Replace("^", " ").ToString();
                     tb_out.Focus();
-                    tb_out.Select(0, -1);
+                    tb_out.SelectAll();
                 }
 
             }
@@ -371,7 +377,7 @@ namespace ECR3
                     // retries, so the probe fails fast. The saved retry count is restored even if
                     // the probe throws. GR_Brivalin_V5 is true only for a reported version equal to
                     // 5.00, since the decimal is 500 with scale 2.
-                    if (Program.GR_Brivalin && (this.ed.GetType() == typeof(EDDept)))
+                    if (Program.GR_Brivalin && this.ed != null && (this.ed.GetType() == typeof(EDDept)))
                     {
                         int savedRetries = Normevio.ESD.retries;
                         Normevio.ESD.retries = 2;

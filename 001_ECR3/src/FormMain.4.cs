@@ -264,7 +264,7 @@ namespace ECR3
                             ecr.SendCommand(port, "?");
                         }
                         // The port and speed are stored only after the device has answered.
-                        Program.WriteRegistry(Registry.CurrentUser, @"Software\Normevio\ECR", "Port", port.PortName, RegistryValueKind.String);
+                        Program.WriteRegistry(Registry.CurrentUser, @"Software\Normevio\ECR", "Port", port.port_name_ip.Length > 0 ? "com0" : port.PortName, RegistryValueKind.String);
                         Program.WriteRegistry(Registry.CurrentUser, @"Software\Normevio\ECR", "Speed", port.BaudRate, RegistryValueKind.DWord);
                         ecr.SendCommand(port, "a");
                         #endregion
@@ -358,7 +358,7 @@ namespace ECR3
                                 }
 
                                 byte[] b = BaseECR.pack_cmd(cmd);
-                                port.Write(b, 0, b.Length);
+                                port.Write2(b, 0, b.Length);
                                 ecr.WaitForResponse(port);
                                 //add sca
                                 if (dsca != 0)
@@ -370,7 +370,7 @@ namespace ECR3
                                     cmd.Add(BaseECR.b_str(((dsca < 0 ? "M-" : "M+") + (bpercent ? "%t" : "$t") + string.Format("{0}{1}", (int)(Math.Abs(dsca) * 100), Program.decimal_point).PadLeft(9, '0'))));
 
                                     b = BaseECR.pack_cmd(cmd);
-                                    port.Write(b, 0, b.Length);
+                                    port.Write2(b, 0, b.Length);
                                     ecr.WaitForResponse(port);
 
                                     sum += dsca;
@@ -402,7 +402,7 @@ namespace ECR3
                                         bcode_str)));
 
                                     b = BaseECR.pack_cmd(cmd);
-                                    port.Write(b, 0, b.Length);
+                                    port.Write2(b, 0, b.Length);
                                     ecr.WaitForResponse(port);
                                 }
                                 #endregion
@@ -435,7 +435,7 @@ namespace ECR3
                             cmd.Add(BaseECR.b_str(((dsca < 0 ? "M-" : "M+") + (sca_percent != 0 ? "%s" : "$s") + string.Format("{0}{1}", (int)(Math.Abs(dsca) * 100), Program.decimal_point).PadLeft(9, '0'))));
 
                             byte[] b = BaseECR.pack_cmd(cmd);
-                            port.Write(b, 0, b.Length);
+                            port.Write2(b, 0, b.Length);
                             ecr.WaitForResponse(port);
                         }
 
@@ -452,7 +452,7 @@ namespace ECR3
                                 cmd.Add(BaseECR.b_str("1"));//Print Payment type name
 
                                 byte[] b = BaseECR.pack_cmd(cmd);
-                                port.Write(b, 0, b.Length);
+                                port.Write2(b, 0, b.Length);
                                 ecr.WaitForResponse(port);
                             }
 
@@ -462,7 +462,7 @@ namespace ECR3
                             // The total tender closes only sales documents, not reports.
                             cmd.Add(BaseECR.b_str("q0000010000 TOTAL"));//Tender
                             byte[] b = BaseECR.pack_cmd(cmd);
-                            port.Write(b, 0, b.Length);
+                            port.Write2(b, 0, b.Length);
                             ecr.WaitForResponse(port);
                         }                    
 
@@ -487,7 +487,7 @@ namespace ECR3
                                 bcode_str)));
 
                             byte[] b = BaseECR.pack_cmd(cmd);
-                            port.Write(b, 0, b.Length);
+                            port.Write2(b, 0, b.Length);
                             ecr.WaitForResponse(port);
                         }
 

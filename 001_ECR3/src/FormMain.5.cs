@@ -572,7 +572,7 @@ namespace ECR3 {
                         // Centering pads with left spaces. Example: width 17, text length 6 gives
                         // (17 + 1 - 6) / 2 = 6 spaces.
                         int tc = (cw + 1 - t.Trim().Length) / 2;
-                        if (tc > 0)
+                        if (tc > 0 && t != t.Trim().PadLeft(tc + t.Trim().Length))
                             dataCompanyInfo[c, e.RowIndex].Value = t.Trim().PadLeft(tc + t.Trim().Length);
                     } else if (alig == (int)hdr_aligns.haText && dataCompanyInfo.Columns[e.ColumnIndex].Name == hdr_align.Name)
                         dataCompanyInfo[c, e.RowIndex].Value = t.Trim();
@@ -624,7 +624,7 @@ namespace ECR3 {
                     load_all(Program.auto_load);
                     tabMain_SelectedIndexChanged(tabMain, new EventArgs());
                     if (tabMain.TabPages.IndexOfKey(tabSales.Name) != -1) {
-                        dataSales.CurrentCell = dataSales[sale_code.Name, ed.grid.Rows.Count - 1];
+                        dataSales.CurrentCell = dataSales[sale_code.Name, dataSales.Rows.Count - 1];
                     }
                 } catch (Exception ex) {
                     Program.Error(ex.Message);

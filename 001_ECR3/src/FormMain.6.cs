@@ -34,7 +34,8 @@ namespace ECR3
                 // An unreadable or missing file is dropped from the recent list, and the shortened
                 // list is saved right away.
                 logoPictureBox.Image = null;
-                logoToolStripComboBox.Items.RemoveAt(logoToolStripComboBox.SelectedIndex);
+                if (logoToolStripComboBox.SelectedIndex != -1)
+                    logoToolStripComboBox.Items.RemoveAt(logoToolStripComboBox.SelectedIndex);
                 save_logo_list();
             }
             finally
@@ -144,7 +145,8 @@ namespace ECR3
                                     dataItems[item_price.Name, i].Value = price;
                                     // The same row index is written in dataSetPrice, so both grids
                                     // must list items in the same order.
-                                    dataSetPrice[sp_price.Name, i].Value = price;
+                                    if (i < dataSetPrice.Rows.Count)
+                                        dataSetPrice[sp_price.Name, i].Value = price;
                                 }
                             }
                         }

@@ -65,6 +65,8 @@ namespace DeviceStandIn
                     if (i > 0) store[line.Substring(0, i)] = unescape(line.Substring(i + 1));
                 }
             add_network_commands();
+            add_ecr3_commands();
+            Reports.add_commands(this);
         }
 
         /// <summary>
@@ -187,10 +189,67 @@ namespace DeviceStandIn
             };
         }
 
+        public const int HDR_LINES = 12, HDR_LEN = 35;
+
+        /// <summary>
+        /// ECR3's tables: items I/J, departments D/E (firmware 5.00 layout, with category),
+        /// categories Q/R, clients &lt;/&gt;, operators c/C (read without the number), settings
+        /// %/R %/W. Header lines 0..11: "]/i/text" holds a pending line and answers "ii/1" when it
+        /// differs from the programmed one; "]/00/n" is kept as a print request (3 header, 4 logo);
+        /// "H/1/l1/.../1/l10" and "F/1/l11/1/l12" program lines 0-9 and 10-11; "[/i" reads one.
+        /// </summary>
+        void add_ecr3_commands()
+        {
+            add_table("I", "J", -1, 24, 13, -1, -1, 6, 1, -1, -1, -1, -1, -1, -1, -1, -1);
+            add_table("D", "E", -1, 23, -1, -1, -1, 1, -1, -1, -1, -1, -1);
+            add_table("Q", "R", 2, 23, -1, -1, -1, -1);
+            add_table("<", ">", 3, 30, 30, 20, 30, 12, 30, 19);
+            add_table("%/R", "%/W", 1, 8, 5, 5, 9);
+            add_table("c", "C", -1, 20, 6, 8);
+            Handler oper = commands["c/"];
+            commands["c/"] = (d, b) => { string r = oper(d, b); return r.Substring(r.IndexOf('/') + 1); };
+            commands["[/"] = (d, b) => header_no(b.Substring(2)).ToString("00") + "/" + d.line("hdr " + header_no(b.Substring(2))).PadRight(HDR_LEN).Substring(0, HDR_LEN);
+            commands["]/"] = (d, b) =>
+            {
+                string[] p = b.Split(new[] { '/' }, 3);
+                if (p.Length != 3) throw new DeviceError(BAD_FIELDS);
+                if (p[1] == "00") { d.set("printed", p[2]); return ""; }
+                int i = header_no(p[1]);
+                d.set("hdr_new " + i, p[2]);
+                return i.ToString("00") + "/" + (p[2].TrimEnd() != d.line("hdr " + i).TrimEnd() ? "1" : "0");
+            };
+            commands["H/"] = (d, b) => program_lines(d, b, 0, 10);
+            commands["F/"] = (d, b) => program_lines(d, b, 10, 2);
+        }
+
+        static int header_no(string s)
+        {
+            int i = int.Parse(s.Trim());
+            if (i < 0 || i >= HDR_LINES) throw new DeviceError(BAD_REQUEST);
+            return i;
+        }
+
+        static string program_lines(Device d, string b, int first, int n)
+        {
+            string[] p = b.Split('/');
+            if (p.Length != 1 + 2 * n) throw new DeviceError(BAD_FIELDS);
+            for (int k = 0; k < n; k++) d.set("hdr " + (first + k), p[2 + 2 * k]);
+            return "";
+        }
+
+        /// <summary>
+        /// A stored text, "" when nothing was written.
+        /// </summary>
+        public string line(string key)
+        {
+            string v;
+            return store.TryGetValue(key, out v) ? v : "";
+        }
+
         /// <summary>
         /// Generic table store for ESD '/' tables: "wr/i/f1/f2..." stores the fields, "rd/i"
         /// answers the stored fields (index first), each of a fixed width where widths[k] &gt; 0
-        /// (padded or cut), blank where nothing was written.
+        /// (padded or cut; the index zero-filled), blank where nothing was written.
         /// </summary>
         public void add_table(string rd, string wr, params int[] widths)
         {
@@ -208,7 +267,7 @@ namespace DeviceStandIn
                 for (int k = 0; k < r.Length; k++)
                 {
                     r[k] = k < f.Length ? f[k] : "";
-                    if (widths[k] > 0) r[k] = r[k].PadRight(widths[k]).Substring(0, widths[k]);
+                    if (widths[k] > 0) r[k] = (k == 0 ? r[k].PadLeft(widths[k], '0') : r[k].PadRight(widths[k])).Substring(0, widths[k]);
                 }
                 return string.Join("/", r);
             };

@@ -21,6 +21,7 @@ namespace DeviceStandIn
         List<byte> frame = new List<byte>();
         bool in_frame;
         byte[] last;
+        Legacy legacy;
 
         public Session(Device dev, Action<byte[]> write) { this.dev = dev; this.write = write; }
 
@@ -33,6 +34,7 @@ namespace DeviceStandIn
                 return;
             }
             // a legacy "ecr" frame would start here with its own start marker
+            if ((legacy ?? (legacy = new Legacy(dev, write))).feed(b)) return;
             if (b == STX) { in_frame = true; frame.Clear(); }
             else if (dev.silent) return;
             else if (b == ENQ) write(new[] { ACK });

@@ -1,0 +1,345 @@
+// Tests of ECR3's file and editing jobs (issue 9), each driven through FormMain's own handlers on files under the temp folder.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Security.Cryptography;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using ECR3;
+using Microsoft.Win32;
+using Xunit;
+using static Tests.TestUtil;
+
+namespace Tests
+{
+	public class FileJobsTests
+	{
+		static readonly EventArgs no = EventArgs.Empty;
+		const string reg = @"Software\Normevio\ECR";
+
+		static FormMain form(string tab, bool show = false)
+		{
+			Program.lang = "en";
+			FormMain f = new FormMain();
+			if (show)
+				f.Show();
+			f.tabMain.SelectedTab = f.tabMain.TabPages[tab];
+			return f;
+		}
+
+		static string path(string name)
+		{
+			string p = Path.Combine(Path.GetTempPath(), "ecr3_filejobs");
+			Directory.CreateDirectory(p);
+			p = Path.Combine(p, name);
+			File.Delete(p);
+			return p;
+		}
+
+		static DataGridView items(FormMain f)
+		{
+			return get<DataGridView>(f, "dataItems");
+		}
+
+		/// <summary>Each real row's visible values, '|'-joined.</summary>
+		static string[] rows(DataGridView g)
+		{
+			return g.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => string.Join("|",
+				r.Cells.Cast<DataGridViewCell>().Where(c => c.OwningColumn.Visible).Select(c => BaseECR.save_cell(c)))).ToArray();
+		}
+
+		static void fill_items(FormMain f, params string[] lines)
+		{
+			string p = path("fill.txt");
+			File.WriteAllLines(p, lines);
+			Assert.True((bool)call(f, "menu_open_file", p));
+		}
+
+		/// <summary>The save button's dialog, answered with file.</summary>
+		static List<string> save(FormMain f, string dialog, string handler, string file)
+		{
+			set(f, "open_file", "");
+			get<FileDialog>(f, dialog).FileName = file;
+			return answer(() => call(f, handler, null, no));
+		}
+
+		[Fact]
+		public void text_file_saves_opens_and_reopens_from_the_recent_list()
+		{
+			using (FormMain f = form("tabItems"))
+			{
+				DataGridView g = items(f);
+				fill_items(f, "1\tCoffee\t5201234567890\t1.50", "3\tTea\t\t2.25");
+				Assert.Equal(new object[] { "Coffee", null, "Tea" }, new[] { g["item_name", 0].Value, g["item_name", 1].Value, g["item_name", 2].Value });
+				Assert.Equal(2.25M, g["item_price", 2].Value);
+				string[] loaded = rows(g);
+				string out_file = path("out.txt");
+				Assert.Equal(new[] { "DialogForm" }, save(f, "saveFileDialog1", "saveToolStripButton_Click", out_file));
+				call(f, "newToolStripButton_Click", null, no);
+				Assert.Empty(rows(g));
+				Assert.True((bool)call(f, "menu_open_file", out_file));
+				Assert.Equal(loaded, rows(g));
+
+				// the recent list: newest first; a file gone is reported and leaves the list
+				var open = get<ToolStripSplitButton>(f, "openToolStripButton");
+				call(f, "openToolStripButton_DropDownOpening", open, no);
+				Assert.Equal(out_file, open.DropDownItems[0].Tag);
+				call(f, "newToolStripButton_Click", null, no);
+				open.DropDownItems[0].PerformClick();
+				Assert.Equal(loaded, rows(g));
+				File.Delete(out_file);
+				Assert.Single(answer(() => open.DropDownItems[0].PerformClick()));
+				call(f, "openToolStripButton_DropDownOpening", open, no);
+				Assert.DoesNotContain(open.DropDownItems.Cast<ToolStripItem>(), i => (string)i.Tag == out_file);
+			}
+		}
+
+		[Fact]
+		public void xml_workbook_keeps_every_grid_and_loads_at_start()
+		{
+			string wb = path("wb.xml");
+			using (FormMain f = form("tabItems"))
+			{
+				fill_items(f, "1\tMilk\t222\t0.99");
+				get<DataGridView>(f, "dataDepartments")["dept_name", 1].Value = "Drinks";
+				DataGridView ci = get<DataGridView>(f, "dataCompanyInfo");
+				ci["hdr_text", 0].Value = "MY SHOP";
+				ci["hdr_align", 0].Value = 1;
+				save(f, "saveFileDialogAll", "saveallToolStripButton_Click", wb);
+				call(f, "newToolStripButton_Click", null, no);
+				Assert.True((bool)call(f, "menu_open_file", wb));
+				Assert.Equal("Milk", items(f)["item_name", 0].Value);
+			}
+			Program.auto_load = wb;
+			using (FormMain g = form("tabItems"))
+			{
+				Assert.Empty(answer(() => call(g, "FormMain_Shown", g, no)));
+				Assert.Equal("", Program.auto_load);
+				Assert.Equal(new object[] { "Milk", 0.99M }, new[] { items(g)["item_name", 0].Value, items(g)["item_price", 0].Value });
+				Assert.Equal("Drinks", get<DataGridView>(g, "dataDepartments")["dept_name", 1].Value);
+				Assert.Equal("MY SHOP", get<DataGridView>(g, "dataCompanyInfo")["hdr_text", 0].Value.ToString().Trim());
+			}
+		}
+
+		[Fact]
+		public void bad_files_are_reported()
+		{
+			using (FormMain f = form("tabItems"))
+			{
+				string empty = path("empty.txt"), bad = path("bad.xml"), wide = path("wide.txt");
+				File.WriteAllText(empty, "");
+				File.WriteAllText(bad, "<ECR3><items><row><item_name>X</item_name></row>");
+				File.WriteAllText(wide, "1\t" + string.Join("\t", Enumerable.Range(0, 40)));
+				fill_items(f, "1\tKeep");
+				Assert.Empty(answer(() => Assert.True((bool)call(f, "menu_open_file", empty))));
+				Assert.Empty(rows(items(f)));
+				fill_items(f, "1\tKeep");
+				// a broken workbook is refused before any grid is touched
+				Assert.Single(answer(() => Assert.False((bool)call(f, "menu_open_file", bad))));
+				Assert.Equal("Keep", items(f)["item_name", 0].Value);
+				// more fields than the grid has columns
+				Assert.Single(answer(() => Assert.False((bool)call(f, "menu_open_file", wide))));
+				string[] recent = (string[])Program.ReadRegistry(Registry.CurrentUser, reg, "RecentFiles");
+				Assert.DoesNotContain(recent, s => s.EndsWith(bad) || s.EndsWith(wide));
+			}
+		}
+
+		[Fact]
+		public void report_texts_and_invoices_are_saved()
+		{
+			using (FormMain f = form("tabReport3"))
+			{
+				foreach (string t in new[] { "tabReport3", "tabReport4", "tabReport5" })
+				{
+					f.tabMain.SelectedTab = f.tabMain.TabPages[t];
+					TextBox tb = f.tabMain.SelectedTab.Controls.OfType<TextBox>().First();
+					tb.Text = t + "\r\nΚαφές 1.50";
+					string file = path(t + ".txt");
+					save(f, "saveFileDialog1", "saveToolStripButton_Click", file);
+					Assert.Equal(tb.Text, File.ReadAllText(file, Encoding.UTF8));
+					call(f, "newToolStripButton_Click", null, no);
+					Assert.Equal("", tb.Text);
+				}
+
+				// report 1: each listed invoice is read from the device (here a loopback peer) into one XML file
+				var reply = new List<byte> { 6 };
+				foreach (string rec in new[] { "\x11" + "2;1.50;3.00;Coffee;24;1;A;x", "@" })
+					reply.AddRange(ecr.frame(Encoding.ASCII.GetBytes(rec)));
+				var l = new TcpListener(IPAddress.Loopback, 0);
+				l.Start();
+				var peer = new Thread(() =>
+				{
+					using (Socket s = l.AcceptSocket())
+					{
+						byte[] b = new byte[1];
+						while (s.Receive(b) == 1 && b[0] != 3) ;
+						s.Send(reply.ToArray());
+						Thread.Sleep(500);
+					}
+				});
+				peer.Start();
+				Normevio.ESD.sock = new TcpClient("127.0.0.1", ((IPEndPoint)l.LocalEndpoint).Port) { ReceiveTimeout = 2000 };
+				try
+				{
+					get<ToolStripComboBox>(f, "portToolStripComboBox").Text = "127.0.0.1";
+					// company header line 1 is record F0 (else it is read from the device first)
+					byte[] hdr = Encoding.ASCII.GetBytes(" MY SHOP".PadRight(36));
+					hdr[0] = 0xF0;
+					get<System.Collections.ArrayList>(f, "company_info").Add(hdr);
+					DataGridView inv = get<DataGridView>(f, "dataReportInvoices");
+					inv["rpt1_invoice", inv.Rows.Add()].Value = "12";
+					f.tabMain.SelectedTab = f.tabMain.TabPages["tabReport1"];
+					string file = path("docs.xml");
+					Assert.Equal(new[] { "DialogForm" }, save(f, "saveFileDialogAll", "saveallToolStripButton_Click", file));
+					var doc = new XmlDocument();
+					doc.Load(file);
+					Assert.Equal("Coffee", doc.SelectSingleNode("/ECR3//sale/@name").Value);
+					Assert.Equal("MY SHOP", doc.SelectSingleNode("/ECR3//company/line").InnerText);
+				}
+				finally { Normevio.ESD.sock.Close(); Normevio.ESD.sock = null; l.Stop(); peer.Join(); }
+			}
+		}
+
+		[Fact]
+		public void rows_are_copied_cut_pasted_into_another_window_and_cloned()
+		{
+			using (FormMain f = form("tabItems", true))
+			using (FormMain g = form("tabItems"))
+			{
+				Program.form_main = f;
+				DataGridView a = items(f);
+				fill_items(f, "1\tA\t1\t1.00", "2\tB\t2\t2.00", "3\tC\t3\t3.00");
+				a.ClearSelection();
+				a.Rows[1].Selected = a.Rows[2].Selected = true;
+				call(f, "FormMain_KeyDown", f, new KeyEventArgs(Keys.Control | Keys.C));
+				a.CurrentCell = a[0, 0];
+				call(f, "pasteToolStripButton_Click", null, no);
+				Assert.Equal(new[] { "B", "C", "A", "B", "C" }, rows(a).Select(r => r.Split('|')[0]));
+				a.ClearSelection();
+				a.Rows[0].Selected = true;
+				get<ToolStripMenuItem>(f, "menucutToolStripMenuItem").PerformClick();
+				Assert.Equal(new[] { "C", "A", "B", "C" }, rows(a).Select(r => r.Split('|')[0]));
+
+				// the same grid in another window takes the rows; a read-only report takes nothing
+				Program.form_main = g;
+				DataGridView b = items(g);
+				b.CurrentCell = b[0, 0];
+				call(g, "pasteToolStripButton_Click", null, no);
+				Assert.Equal(new[] { "B|2|2.00" }, rows(b).Select(r => r.Substring(0, 8)));
+				g.tabMain.SelectedTab = g.tabMain.TabPages["tabReport1"];
+				call(g, "FormMain_KeyDown", g, new KeyEventArgs(Keys.Control | Keys.V));
+				Assert.Empty(rows(get<DataGridView>(g, "dataReportInvoices")));
+
+				// clone the price under the mouse into the selected rows
+				Program.form_main = f;
+				var rc = a.GetCellDisplayRectangle(a.Columns["item_price"].Index, 1, false);
+				set(f, "htiClone", a.HitTest(rc.X + 2, rc.Y + 2));
+				a.ClearSelection();
+				a.Rows[0].Selected = a.Rows[1].Selected = a.Rows[2].Selected = true;
+				answer(() => call(f, "cloneToolStripMenuItem_Click", null, no));
+				Assert.Equal(new object[] { 1.00M, 1.00M, 1.00M, 3.00M }, rows(a).Select(r => (object)decimal.Parse(r.Split('|')[2])));
+			}
+		}
+
+		[Fact]
+		public void items_are_found_by_name_barcode_price_and_row_number()
+		{
+			using (FormMain f = form("tabItems", true))
+			{
+				DataGridView g = items(f);
+				fill_items(f, "1\tCoffee\t520\t1.50", "2\tTea\t111\t2.25", "3\tMilk\t222\t0.99", "4\tCoffee beans\t333\t7.00");
+				var box = get<ToolStripTextBox>(f, "findToolStripTextBox");
+				g.CurrentCell = g[0, 0];
+				Func<string, System.Drawing.Point> find = s =>
+				{
+					box.Text = s;
+					call(f, "findToolStripTextBox_KeyDown", box, new KeyEventArgs(Keys.Enter));
+					return g.CurrentCellAddress;
+				};
+				int name = g.Columns["item_name"].Index, code = g.Columns["item_barcode"].Index, price = g.Columns["item_price"].Index;
+				Assert.Equal(new System.Drawing.Point(name, 3), find("Coffee"));
+				call(f, "find_nextToolStripMenuItem_Click", null, no);
+				Assert.Equal(new System.Drawing.Point(name, 0), g.CurrentCellAddress);
+				Assert.Equal(new System.Drawing.Point(code, 1), find("111"));
+				Assert.Equal(new System.Drawing.Point(price, 2), find((0.99M).ToString()));
+				Assert.Equal(new System.Drawing.Point(name, 1), find("##2"));
+				Assert.Equal(new System.Drawing.Point(name, 1), find("nothing"));
+				// an empty search text only opens the find box again
+				box.Text = "";
+				call(f, "find_nextToolStripMenuItem_Click", null, no);
+				Assert.Equal(new System.Drawing.Point(name, 1), g.CurrentCellAddress);
+				// the drop-down was shown: disposed here, or Mono's finalizer lays it out at exit
+				get<ToolStripDropDownButton>(f, "findToolStripButton").DropDown.Dispose();
+			}
+		}
+
+		[Fact]
+		public void prices_multiply_without_item_mirror_rows()
+		{
+			using (FormMain f = form("tabItems"))
+			{
+				fill_items(f, "1\tA\t\t1.25", "2\tB\t\t2.50");
+				Assert.Equal(0, get<DataGridView>(f, "dataSetPrice").Rows.Count);
+				answer(() => call(f, "settingsToolStripButton_Click", null, no), w => { if (w is FormOptions) ((FormOptions)w).textBoxM.Text = "2"; });
+				Assert.Equal(new object[] { 2.50M, 5.00M }, new[] { items(f)["item_price", 0].Value, items(f)["item_price", 1].Value });
+			}
+		}
+
+		[Fact]
+		public void units_name_the_item_unit_choices()
+		{
+			using (FormMain f = form("tabUOM"))
+			{
+				DataGridView u = get<DataGridView>(f, "dataUOM");
+				// the column's choices are the units 1..8, shown by their Display text
+				var choices = (System.Collections.IList)get<DataGridViewComboBoxColumn>(f, "item_unit").DataSource;
+				u[0, 2].Value = "lt";
+				Assert.Equal("lt", choices[2].ToString());
+				u[0, 2].Value = null;
+				Assert.Equal("3", choices[2].ToString());
+			}
+		}
+
+		[Fact]
+		public void language_and_barcode_options_are_kept_and_checksum_and_preview_answer()
+		{
+			using (FormMain f = form("tabItems"))
+			{
+				var lang = get<ToolStripDropDownButton>(f, "toolStripDropDownButton1");
+				lang.DropDownItems["el"].PerformClick();
+				Assert.Equal("el", Program.ReadRegistry(Registry.CurrentUser, reg, "Language"));
+				lang.DropDownItems["en"].PerformClick();
+				Assert.Equal("en", Program.ReadRegistry(Registry.CurrentUser, reg, "Language"));
+
+				var bc = get<ToolStripDropDownButton>(f, "barcodeToolStripDropDownButton");
+				bool text = ((ToolStripMenuItem)bc.DropDownItems["barcodetextToolStripMenuItem"]).Checked;
+				bc.DropDownItems["barcodetextToolStripMenuItem"].PerformClick();
+				bc.DropDownItems["3:CODE-39"].PerformClick();
+				using (FormMain g = form("tabItems"))
+				{
+					var bg = get<ToolStripDropDownButton>(g, "barcodeToolStripDropDownButton");
+					Assert.Equal(!text, ((ToolStripMenuItem)bg.DropDownItems["barcodetextToolStripMenuItem"]).Checked);
+					Assert.True(((ToolStripMenuItem)bg.DropDownItems["3:CODE-39"]).Checked);
+					Assert.False(((ToolStripMenuItem)bg.DropDownItems["-1:no_barcode"]).Checked);
+				}
+				Program.form_main = f;
+				bc.DropDownItems["barcodetextToolStripMenuItem"].PerformClick();
+				bc.DropDownItems["-1:no_barcode"].PerformClick();
+
+				byte[] sha = SHA256.Create().ComputeHash(File.ReadAllBytes(Application.ExecutablePath));
+				string cs = answer(() => call(f, "checksumToolStripDropDownButton_Click", null, no)).Single();
+				Assert.Contains(string.Concat(sha.Select(b => b.ToString("X2"))), cs);
+
+				// a preview needs a printer queue; without one the reason is shown
+				fill_items(f, "1\tA");
+				string shown = answer(() => call(f, "printToolStripButton_Click", null, no)).First();
+				Assert.True(shown == "PrintPreviewDialog" || shown.Contains("printer"), shown);
+			}
+		}
+	}
+}
