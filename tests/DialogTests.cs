@@ -6,52 +6,12 @@ using System.Threading;
 using System.Windows.Forms;
 using ECR3;
 using Xunit;
+using static Tests.TestUtil;
 
 namespace Tests
 {
 	public class DialogTests
 	{
-		const BindingFlags ALL = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
-
-		static T get<T>(FormMain f, string name)
-		{
-			return (T)typeof(FormMain).GetField(name, ALL).GetValue(f);
-		}
-
-		static object call(FormMain f, string name, params object[] args)
-		{
-			return typeof(FormMain).GetMethod(name, ALL).Invoke(f, args);
-		}
-
-		/// <summary>
-		/// Runs job while a timer answers every modal window it opens: fill gets each one, then its
-		/// accept button is pressed (or, without one, it closes with OK).
-		/// </summary>
-		static void answer(Action<Form> fill, Action job)
-		{
-			using (var t = new System.Windows.Forms.Timer { Interval = 300 })
-			{
-				t.Tick += (s, e) =>
-				{
-					var open = new List<Form>();
-					foreach (Form frm in Application.OpenForms)
-						open.Add(frm);
-					foreach (Form frm in open)
-					{
-						if (frm is FormMain || !frm.Visible)
-							continue;
-						fill(frm);
-						if (frm.AcceptButton != null)
-							frm.AcceptButton.PerformClick();
-						else
-							frm.DialogResult = DialogResult.OK;
-					}
-				};
-				t.Start();
-				job();
-			}
-		}
-
 		[Fact]
 		public void price_factor_multiplies_prices_and_an_empty_one_changes_nothing()
 		{
@@ -67,8 +27,8 @@ namespace Tests
 					set.Rows.Add();
 				}
 				foreach (string k in new[] { "", "0.05" })
-					answer(frm => { if (frm is FormOptions) ((FormOptions)frm).textBoxM.Text = k.Replace(".", Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator); },
-						() => call(f, "menu_options"));
+					answer(() => call(f, "menu_options"),
+						frm => { if (frm is FormOptions) ((FormOptions)frm).textBoxM.Text = k.Replace(".", Thread.CurrentThread.CurrentCulture.NumberFormat.NumberDecimalSeparator); });
 				// 2.50 x 0.05 = 0.125 rounds to even: 0.12; the empty factor before it left both prices alone
 				Assert.Equal(new object[] { 0.50M, 0.12M }, new[] { items[ip, 0].Value, items[ip, 1].Value });
 				Assert.Equal(new object[] { 0.50M, 0.12M }, new[] { set[sp, 0].Value, set[sp, 1].Value });
@@ -84,14 +44,14 @@ namespace Tests
 				string cd = get<DataGridViewColumn>(f, "cl_discount").Name;
 				int r = clients.Rows.Add();
 				clients[get<DataGridViewColumn>(f, "cl_name").Name, r].Value = "Client A";
-				answer(frm =>
+				answer(fill: frm =>
 				{
 					var d = frm as FormClientDiscounts;
 					if (d == null)
 						return;
 					d.gridClientDiscounts["cd_discount", 2].Value = 3;
 					d.gridClientDiscounts["cd_discount", 5].Value = 1;
-				}, () => call(f, "dataClients_CellContentClick", clients, new DataGridViewCellEventArgs(clients.Columns[cd].Index, r)));
+				}, job: () => call(f, "dataClients_CellContentClick", clients, new DataGridViewCellEventArgs(clients.Columns[cd].Index, r)));
 				int[] dsc = (int[])clients[cd, r].Tag;
 				Assert.Equal(Program.num_deptartments, dsc.Length);
 				Assert.Equal(new[] { 0, 0, 3, 0, 0, 1 }, new[] { dsc[0], dsc[1], dsc[2], dsc[3], dsc[4], dsc[5] });

@@ -187,7 +187,7 @@ namespace ECR3
 			int last = grid.Rows.Count - 1;
 			while (last >= 0 && (grid.Rows[last].IsNewRow || empty_row(grid.Rows[last])))
 				last--;
-			using (StreamWriter w = new StreamWriter(file, false, text_encoding()))
+			using (StreamWriter w = new StreamWriter(file, false, ECRDevice.text_encoding()))
 			{
 				for (int r = 0; r <= last; r++)
 				{
@@ -265,14 +265,6 @@ namespace ECR3
 		}
 
 		/// <summary>
-		/// Device and file text codec: Program.code_page, or the system default for 0.
-		/// </summary>
-		static Encoding text_encoding()
-		{
-			return (Program.code_page != 0) ? Encoding.GetEncoding(Program.code_page) : Encoding.Default;
-		}
-
-		/// <summary>
 		/// Value as text cut to len characters (no padding, no trimming).
 		/// </summary>
 		public static string fix(object value, int len)
@@ -291,7 +283,7 @@ namespace ECR3
 			byte[] b = field as byte[];
 			if (b == null)
 				return field == null ? "" : field.ToString();
-			return text_encoding().GetString(b).TrimEnd(' ');
+			return ECRDevice.text_encoding().GetString(b).TrimEnd(' ');
 		}
 
 		/// <summary>
@@ -321,7 +313,7 @@ namespace ECR3
 
 		public static byte[] b_str(string s)
 		{
-			return text_encoding().GetBytes(s ?? "");
+			return ECRDevice.text_encoding().GetBytes(s ?? "");
 		}
 
 		/// <summary>

@@ -1,6 +1,5 @@
 // FormClientDiscounts: one client's discount per department; the caller fills gridClientDiscounts and reads cd_discount back.
 using System;
-using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -9,7 +8,7 @@ namespace ECR3
 {
 	public class FormClientDiscounts : Form
 	{
-		public DataGridView gridClientDiscounts;
+		public ECRDataGrid gridClientDiscounts;
 		private DataGridViewTextBoxColumn cd_dept_name;
 		private DataGridViewComboBoxColumn cd_discount;
 		private Button buttonOK;
@@ -33,29 +32,9 @@ namespace ECR3
 					row.Cells[cd_discount.Name].Value = 0;
 		}
 
-		/// <summary>
-		/// Shows the discount list's display text for a cell's number (Mono's combo cell would show
-		/// the bare number).
-		/// </summary>
-		private void gridClientDiscounts_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
-		{
-			if (e.ColumnIndex != cd_discount.Index || e.Value == null || !(cd_discount.DataSource is IList))
-				return;
-			foreach (object o in (IList)cd_discount.DataSource)
-			{
-				PropertyDescriptorCollection pd = TypeDescriptor.GetProperties(o);
-				if (e.Value.Equals(pd[cd_discount.ValueMember].GetValue(o)))
-				{
-					e.Value = pd[cd_discount.DisplayMember].GetValue(o);
-					e.FormattingApplied = true;
-					return;
-				}
-			}
-		}
-
 		private void InitializeComponent()
 		{
-			this.gridClientDiscounts = new DataGridView();
+			this.gridClientDiscounts = new ECRDataGrid();
 			this.cd_dept_name = new DataGridViewTextBoxColumn();
 			this.cd_discount = new DataGridViewComboBoxColumn();
 			this.buttonOK = new Button();
@@ -76,7 +55,6 @@ namespace ECR3
 			this.gridClientDiscounts.RowHeadersVisible = false;
 			this.gridClientDiscounts.Size = new Size(360, 300);
 			this.gridClientDiscounts.TabIndex = 0;
-			this.gridClientDiscounts.CellFormatting += new DataGridViewCellFormattingEventHandler(this.gridClientDiscounts_CellFormatting);
 			//
 			// cd_dept_name
 			//

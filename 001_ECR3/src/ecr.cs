@@ -30,6 +30,8 @@ namespace ECR3
         public string serial_num = "";
         public int _start_marker = 0xAA;
         Encoding oem;
+        // only for ESD's checksum rule (CRC), which the legacy frame shares
+        static readonly ESD esd_crc = new ESD();
 
         public ECRDevice()
         {
@@ -92,14 +94,6 @@ namespace ECR3
             return esd;
         }
 
-        public static int checksum(byte[] f, int offset, int count)
-        {
-            byte s = 0;
-            for (int i = 0; i < count; i++)
-                s += f[offset + i];
-            return s % 100;
-        }
-
         /// <summary>
         /// Frames a command and its data (see the top of this file).
         /// </summary>
@@ -110,7 +104,7 @@ namespace ECR3
             f[0] = (byte)_start_marker;
             Encoding.ASCII.GetBytes(sn, 0, 6, f, 1);
             cmd.CopyTo(f, 7);
-            int cs = checksum(f, 1, f.Length - 4);
+            int cs = esd_crc.CRC(f, 1, f.Length - 4);
             f[f.Length - 3] = (byte)('0' + cs / 10);
             f[f.Length - 2] = (byte)('0' + cs % 10);
             f[f.Length - 1] = ETX;
@@ -162,12 +156,12 @@ namespace ECR3
         /// </summary>
         public void set_country(FP fp)
         {
-            fp.TextEncoding = encoding();
+            fp.TextEncoding = text_encoding();
         }
 
         public void _oeminit()
         {
-            oem = encoding();
+            oem = text_encoding();
         }
 
         public string _oemdecode(byte[] b, int offset, int count)
@@ -175,7 +169,10 @@ namespace ECR3
             return count > 0 ? oem.GetString(b, offset, count) : "";
         }
 
-        static Encoding encoding()
+        /// <summary>
+        /// Device and file text codec: Program.code_page, or the system default for 0.
+        /// </summary>
+        internal static Encoding text_encoding()
         {
             return (Program.code_page != 0) ? Encoding.GetEncoding(Program.code_page) : Encoding.Default;
         }
@@ -198,7 +195,7 @@ namespace ECR3
                 f.Add((byte)read_byte(p));
                 int n = f.Count;
                 if (f[n - 1] == ETX && n >= 11 && char.IsDigit((char)f[n - 3]) && char.IsDigit((char)f[n - 2])
-                    && checksum(f.ToArray(), 1, n - 4) == (f[n - 3] - '0') * 10 + (f[n - 2] - '0'))
+                    && esd_crc.CRC(f.ToArray(), 1, n - 4) == (f[n - 3] - '0') * 10 + (f[n - 2] - '0'))
                     break;
                 if (n > MAX_FRAME)
                     throw new ESDException(ESDError.CRC);
