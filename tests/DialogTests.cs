@@ -1,7 +1,5 @@
 // Tests of ECR3's dialogs: price factor, client discounts (prepare_invoice is tested against the device stand-in in ReportSaleTests).
 using System;
-using System.Collections.Generic;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using ECR3;
