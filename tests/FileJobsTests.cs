@@ -126,6 +126,59 @@ namespace Tests
 			}
 		}
 
+		/// <summary>The names of the grid's real rows in column col.</summary>
+		static object[] names(DataGridView g, string col)
+		{
+			return g.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells[col].Value).ToArray();
+		}
+
+		[Fact]
+		public void new_keeps_the_line_to_type_on_and_rows_typed_there_keep_their_limits()
+		{
+			using (FormMain f = form("tabItems", true))
+			{
+				foreach (string[] t in new[] { new[] { "tabItems", "dataItems", "item_name" }, new[] { "tabClients", "dataClients", "cl_name" } })
+				{
+					f.tabMain.SelectedTab = f.tabMain.TabPages[t[0]];
+					DataGridView g = get<DataGridView>(f, t[1]);
+					type(g, t[2], g.NewRowIndex, "A");
+					g.CurrentCell = g[t[2], g.NewRowIndex];
+					call(f, "newToolStripButton_Click", null, no);
+					Assert.Equal(0, g.NewRowIndex);
+					type(g, t[2], g.NewRowIndex, "B");
+					type(g, t[2], g.NewRowIndex, "C");
+					Assert.Equal(new object[] { "B", "C" }, names(g, t[2]));
+				}
+				// a row typed on the new-row line keeps the column's limit in the cell editor
+				DataGridView i = items(f);
+				f.tabMain.SelectedTab = f.tabMain.TabPages["tabItems"];
+				i.CurrentCell = i["item_name", i.NewRowIndex];
+				i.BeginEdit(true);
+				Assert.Equal(((DataGridViewTextBoxColumn)i.Columns["item_name"]).MaxInputLength, ((TextBox)i.EditingControl).MaxLength);
+				i.CancelEdit();
+			}
+		}
+
+		[Fact]
+		public void workbook_saved_after_the_clients_tab_was_shown_reopens_with_every_client()
+		{
+			using (FormMain f = form("tabClients", true))
+			{
+				DataGridView g = get<DataGridView>(f, "dataClients");
+				foreach (string n in new[] { "ACME", "BETA", "GAMMA" })
+					type(g, "cl_name", g.NewRowIndex, n);
+				g.CurrentCell = g["cl_name", g.NewRowIndex];
+				for (int k = 0; k < 2; k++)
+				{
+					string wb = path("clients.xml");
+					save(f, "saveFileDialogAll", "saveallToolStripButton_Click", wb);
+					call(f, "newToolStripButton_Click", null, no);
+					Assert.True((bool)call(f, "menu_open_file", wb));
+					Assert.Equal(new object[] { "ACME", "BETA", "GAMMA" }, names(g, "cl_name"));
+				}
+			}
+		}
+
 		[Fact]
 		public void bad_files_are_reported()
 		{
@@ -287,21 +340,6 @@ namespace Tests
 				Assert.Equal(0, get<DataGridView>(f, "dataSetPrice").Rows.Count);
 				answer(() => call(f, "settingsToolStripButton_Click", null, no), w => { if (w is FormOptions) ((FormOptions)w).textBoxM.Text = "2"; });
 				Assert.Equal(new object[] { 2.50M, 5.00M }, new[] { items(f)["item_price", 0].Value, items(f)["item_price", 1].Value });
-			}
-		}
-
-		[Fact]
-		public void units_name_the_item_unit_choices()
-		{
-			using (FormMain f = form("tabUOM"))
-			{
-				DataGridView u = get<DataGridView>(f, "dataUOM");
-				// the column's choices are the units 1..8, shown by their Display text
-				var choices = (System.Collections.IList)get<DataGridViewComboBoxColumn>(f, "item_unit").DataSource;
-				u[0, 2].Value = "lt";
-				Assert.Equal("lt", choices[2].ToString());
-				u[0, 2].Value = null;
-				Assert.Equal("3", choices[2].ToString());
 			}
 		}
 

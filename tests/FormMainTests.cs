@@ -27,7 +27,7 @@ namespace Tests
 			{
 				Assert.Same(f, Program.form_main);
 				string[] kept = { "tabItems", "tabSubgroups", "tabClients", "tabOperators", "tabCategories", "tabCompanyInfo", "tabSettings",
-					"tabUOM", "tabSales", "tabLogo", "tabReport1", "tabReport2", "tabReport3", "tabReport4", "tabReport5" };
+					"tabSales", "tabLogo", "tabReport1", "tabReport2", "tabReport3", "tabReport4", "tabReport5" };
 				Assert.Equal(kept.Length, f.tabMain.TabPages.Count);
 				int grids = 0;
 				foreach (string name in kept)
@@ -37,7 +37,7 @@ namespace Tests
 							Assert.IsAssignableFrom<BaseECR>(c.Tag);
 							grids++;
 						}
-				Assert.Equal(10, grids);
+				Assert.Equal(9, grids);
 				Assert.IsType<EDItems>(((Control)field(f, "dataItems")).Tag);
 				Assert.IsType<EDDept>(((Control)field(f, "dataDepartments")).Tag);
 				Assert.IsType<FPSale>(((Control)field(f, "dataSales")).Tag);

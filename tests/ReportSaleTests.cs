@@ -78,16 +78,11 @@ namespace Tests
 		}
 
 		/// <summary>
-		/// Types text into a sales cell as a user does (edit, leave the cell); returns the cell's error.
+		/// Types text into a sales cell.
 		/// </summary>
 		static string type(FormMain f, string col, int row, string text)
 		{
-			DataGridView g = get<DataGridView>(f, "dataSales");
-			g.CurrentCell = g[col, row];
-			g.BeginEdit(true);
-			g.EditingControl.Text = text;
-			g.EndEdit();
-			return g[col, row].ErrorText;
+			return TestUtil.type(get<DataGridView>(f, "dataSales"), col, row, text);
 		}
 
 		/// <summary>
@@ -225,6 +220,35 @@ namespace Tests
 				// an invoice the device does not have: its '*' reply
 				g["rpt1_invoice", 0].Value = "99";
 				Assert.StartsWith("Error # 13 (0x0D)\nThe requested Fiscal record", answer(() => call(f, "fill_invoice"))[0]);
+			}
+		}
+
+		[Fact]
+		public void sold_item_barcode_is_printed_after_its_line_as_the_barcode_menu_chooses()
+		{
+			using (FormMain f = form("tabSales", "127.0.0.1"))
+			{
+				DataGridView g = get<DataGridView>(f, "dataItems");
+				g.Rows.Add(2);
+				g["item_name", 0].Value = "Coffee"; g["item_barcode", 0].Value = "5201234567890"; g["item_price", 0].Value = 1.50M;
+				g["item_name", 1].Value = "Tea"; g["item_price", 1].Value = 2.25M;
+				var bc = get<ToolStripDropDownButton>(f, "barcodeToolStripDropDownButton");
+				Assert.True(bc.Visible);
+				foreach (string mi in new[] { "barcodetextToolStripMenuItem", "barcodeverticalToolStripMenuItem" })
+					if (((ToolStripMenuItem)bc.DropDownItems[mi]).Checked)
+						call(f, "BarcodeMenu_Click", bc.DropDownItems[mi], EventArgs.Empty);
+				call(f, "BarcodeMenu_Click", bc.DropDownItems["barcodetextToolStripMenuItem"], EventArgs.Empty);
+				foreach (string type_mi in new[] { "1:EAN-13", "-1:no_barcode" })
+				{
+					call(f, "BarcodeMenu_Click", bc.DropDownItems[type_mi], EventArgs.Empty);
+					call(f, "newToolStripButton_Click", null, EventArgs.Empty);
+					type(f, "sale_code", 0, "1");
+					type(f, "sale_code", 1, "2");
+					Assert.True((bool)call(f, "print_sale"));
+				}
+				string[] docs = File.ReadAllLines(dev.state).Where(l => l.StartsWith("doc 1=") || l.StartsWith("doc 2=")).ToArray();
+				Assert.Matches(@"\\nS\tCoffee\t[^\\]*\\nB\tht101012520123456789\t[^\\]*\\nS\tTea\t", docs[0]);
+				Assert.DoesNotContain("\\nB\t", docs[1]);
 			}
 		}
 

@@ -33,6 +33,18 @@ namespace Tests
 		}
 
 		/// <summary>
+		/// Types text into a cell as a user does (edit, leave the cell); returns the cell's error.
+		/// </summary>
+		public static string type(DataGridView g, string col, int row, string text)
+		{
+			g.CurrentCell = g[col, row];
+			g.BeginEdit(true);
+			g.EditingControl.Text = text;
+			g.EndEdit();
+			return g[col, row].ErrorText;
+		}
+
+		/// <summary>
 		/// Runs job while a timer answers every modal window it opens: fill sees it first; then a
 		/// message box gets its first button (OK/Yes), any other window its accept button, or it
 		/// closes with OK. Returns what was shown: each message box's text, else the window's type name.

@@ -133,6 +133,10 @@ namespace ECR3
 		public virtual void ClearTable(int skip)
 		{
 			grid.EndEdit();
+			// Mono still counts a current new-row line as being edited once it is removed, and
+			// then makes no new one: the current cell leaves it first.
+			if (grid.CurrentRow != null && grid.CurrentRow.IsNewRow)
+				grid.CurrentCell = null;
 			bool add = InitRows == -1 && !grid.ReadOnly;
 			grid.AllowUserToAddRows = false;
 			if (skip <= 0)

@@ -153,10 +153,24 @@ namespace ECR3
             // .NET hands a text column's MaxInputLength to its cells, Mono does not; the code reads
             // the limit from the cells.
             for (int r = e.RowIndex; r < e.RowIndex + e.RowCount && r < Rows.Count; r++)
-                foreach (DataGridViewColumn c in Columns)
-                    if (c is DataGridViewTextBoxColumn && Rows[r].Cells[c.Index] is DataGridViewTextBoxCell)
-                        ((DataGridViewTextBoxCell)Rows[r].Cells[c.Index]).MaxInputLength = ((DataGridViewTextBoxColumn)c).MaxInputLength;
+                limit_cells(r);
             base.OnRowsAdded(e);
+        }
+
+        protected override void OnCellBeginEdit(DataGridViewCellCancelEventArgs e)
+        {
+            // Mono makes the new-row line without OnRowsAdded: its cells get the limits before
+            // the editor takes one.
+            if (e.RowIndex >= 0 && Rows[e.RowIndex].IsNewRow)
+                limit_cells(e.RowIndex);
+            base.OnCellBeginEdit(e);
+        }
+
+        void limit_cells(int r)
+        {
+            foreach (DataGridViewColumn c in Columns)
+                if (c is DataGridViewTextBoxColumn && Rows[r].Cells[c.Index] is DataGridViewTextBoxCell)
+                    ((DataGridViewTextBoxCell)Rows[r].Cells[c.Index]).MaxInputLength = ((DataGridViewTextBoxColumn)c).MaxInputLength;
         }
 
         // .NET shows a combo cell's item text and commits the selected item's value; Mono shows

@@ -152,7 +152,7 @@ namespace ECR3
 			if (Program.GR_Brivalin)
 			{
 				foreach (TabPage t in new TabPage[] { tabDiscounts, tabOtherCharges, tabPackages, tabItemText, tabHeaders, tabHeadersPL,
-					tabPayments, tabCurrencyRate, tabOwnerInfo, tabHS, tabSetHS, tabBarcode, tabPrice, tabInStock, tabItemCategories })
+					tabPayments, tabCurrencyRate, tabOwnerInfo, tabHS, tabSetHS, tabBarcode, tabPrice, tabInStock, tabItemCategories, tabUOM })
 					tabMain.TabPages.Remove(t);
 				foreach (DataGridViewColumn c in new DataGridViewColumn[] { item_text, item_native, item_price_limit, item_packing,
 					item_hscode, item_hsname, item_category, item_connected, item_unit, item_ctn, item_intqty, item_frqty, item_charge,

@@ -25,7 +25,7 @@ namespace ECR3
         public static int protocol_version = -1;
         public static bool model_s03 = false;
         public static bool fw_v3 = false;
-        public static bool barcode_support = false;
+        public static bool barcode_support = true;
         public static bool f_item_set_support = false;
         public static int hdr_length = 35;
         public static int decimal_point = 2;

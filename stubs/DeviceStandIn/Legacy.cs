@@ -128,7 +128,7 @@ namespace DeviceStandIn
             string[] p = b.Split(';');
             switch (c)
             {
-                case '\0': case '?': case 'h': return;
+                case '\0': case '?': return;
                 case 'a': dev.set("doc open", ""); return;   // a new session drops an unfinished document
                 case 'd':
                 case 'n':
@@ -148,6 +148,10 @@ namespace DeviceStandIn
                 case 'T':
                     if (doc == null) doc = new Doc { type = 4, client = -1 };
                     doc.lines.Add(new Line { kind = 'T', name = b.Substring(2).TrimEnd() });
+                    break;
+                case 'h':
+                    if (doc == null) throw new DeviceError(NO_DOC);
+                    doc.lines.Add(new Line { kind = 'B', name = b });
                     break;
                 case 'M':
                     {
@@ -221,7 +225,7 @@ namespace DeviceStandIn
 
     /// <summary>
     /// One document line: S sale (dept, VAT group), D line discount/markup, U subtotal one, T text,
-    /// P payment (dept = payment number). Discounts keep their sign in amount.
+    /// B barcode (name = the "h" command), P payment (dept = payment number). Discounts keep their sign in amount.
     /// </summary>
     public class Line
     {
