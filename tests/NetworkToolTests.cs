@@ -165,6 +165,33 @@ namespace Tests
 		}
 
 		[Fact]
+		public void a_password_saved_for_the_communication_stays_through_the_next_save()
+		{
+			using (var f = new Form1(new[] { arg }))
+			{
+				CheckBox no_pass = field<CheckBox>(f, "cbNoPassForComm");
+				no_pass.Checked = true;
+				Assert.Equal("", run(f, "btnSaveNetSettingsAll_Click_1"));
+				Assert.Equal("", run(f, "btnReadNetSettingsAll_Click_1"));
+				Assert.True(no_pass.Checked);
+				no_pass.Checked = false;
+				field<TextBox>(f, "txtLanPass").Text = "lanpw42";
+				for (int k = 0; k < 2; k++)
+				{
+					Assert.Equal("", run(f, "btnSaveNetSettingsAll_Click_1"));
+					Assert.False(no_pass.Checked);
+					Assert.Equal("lanpw42", text(f, "txtLanPass"));
+				}
+			}
+			using (var f = new Form1(new[] { arg }))
+			{
+				Assert.Equal("", run(f, "btnReadNetSettingsAll_Click_1"));
+				Assert.False(field<CheckBox>(f, "cbNoPassForComm").Checked);
+				Assert.Equal("lanpw42", text(f, "txtLanPass"));
+			}
+		}
+
+		[Fact]
 		public void wifi_scan_and_network_tests_wait_for_the_device()
 		{
 			using (var f = new Form1(new[] { arg }))

@@ -358,6 +358,7 @@ namespace NetworkSettings_Brivalin
                             FiscalDevice.DirectCommand("NP;Z;A;" + "0");
                             FiscalDevice.DirectCommand("NP;Z;1;" + this.txtLanPass.Text.Count() + ";" + this.txtLanPass.Text);
                         }
+                        flagNoCommPass = cbNoPassForComm.Checked;
 
                         break;
 
