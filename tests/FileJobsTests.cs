@@ -299,6 +299,59 @@ namespace Tests
 			}
 		}
 
+		/// <summary>Sends the window messages of a mouse click or a key press to the control, as the message loop does.</summary>
+		static void message(Control c, params int[] m)
+		{
+			System.Reflection.MethodInfo wp = typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+			for (int k = 0; k < m.Length; k += 3)
+				wp.Invoke(c, new object[] { Message.Create(c.Handle, m[k], (IntPtr)m[k + 1], (IntPtr)m[k + 2]) });
+		}
+
+		static void click(Control c, System.Drawing.Rectangle r)
+		{
+			int at = ((r.Y + r.Height / 2) << 16) | (r.X + r.Width / 2);
+			message(c, 0x201, 1, at, 0x202, 0, at);
+		}
+
+		[Fact]
+		public void row_header_click_selects_rows_again_after_a_column_was_selected()
+		{
+			using (FormMain f = form("tabItems", true))
+			{
+				DataGridView a = items(f);
+				fill_items(f, "1\tA\t1\t1.00", "2\tB\t2\t2.00");
+				click(a, a.GetCellDisplayRectangle(a.Columns["item_price"].Index, -1, false));
+				Assert.True(a.Columns["item_price"].Selected);
+				click(a, a.GetCellDisplayRectangle(-1, 1, false));
+				Assert.Equal(new[] { a.Rows[1] }, a.SelectedRows.Cast<DataGridViewRow>());
+			}
+		}
+
+		[Fact]
+		public void refused_ctrl_v_leaves_the_grid_unchanged()
+		{
+			using (FormMain f = form("tabItems", true))
+			{
+				Program.form_main = f;
+				DataGridView a = items(f);
+				fill_items(f, "1\tA\t1\t1.00");
+				a.Rows[0].Selected = true;
+				call(f, "FormMain_KeyDown", f, new KeyEventArgs(Keys.Control | Keys.C));
+				f.tabMain.SelectedTab = f.tabMain.TabPages["tabSubgroups"];
+				DataGridView d = get<DataGridView>(f, "dataDepartments");
+				string[] before = rows(d);
+				d.CurrentCell = d["dept_name", 0];
+				// Ctrl held down as Mono's X11 keyboard tracks it
+				object kb = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("Keyboard", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+				byte[] keys = get<byte[]>(kb, "key_state_table");
+				keys[(int)Keys.ControlKey] = 0x80;
+				try { message(d, 0x100, (int)Keys.V, 0, 0x101, (int)Keys.V, 0); }
+				finally { keys[(int)Keys.ControlKey] = 0; }
+				d.EndEdit();
+				Assert.Equal(before, rows(d));
+			}
+		}
+
 		[Fact]
 		public void items_are_found_by_name_barcode_price_and_row_number()
 		{

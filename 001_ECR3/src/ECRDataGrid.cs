@@ -17,6 +17,8 @@ namespace ECR3
         /// </summary>
         public System.Collections.ArrayList rowTitle = new System.Collections.ArrayList();
 
+        static readonly bool mono = Type.GetType("Mono.Runtime") != null;
+
         public ECRDataGrid()
         {
             this.RowHeadersWidth = 70;
@@ -104,6 +106,31 @@ namespace ECR3
             {
                 base.OnRowHeaderMouseClick(e);
             }
+        }
+
+        protected override void OnMouseClick(MouseEventArgs e)
+        {
+            base.OnMouseClick(e);
+            // .NET raises the row header click (also in column selection), Mono never does.
+            HitTestInfo h = HitTest(e.X, e.Y);
+            if (mono && h.Type == DataGridViewHitTestType.RowHeader)
+                OnRowHeaderMouseClick(new DataGridViewCellMouseEventArgs(-1, h.RowIndex, e.X, e.Y, e));
+        }
+
+        bool modifier_key;
+
+        protected override bool ProcessKeyEventArgs(ref Message m)
+        {
+            // .NET starts no cell edit on a key pressed with Ctrl or Alt, Mono does and its editor
+            // takes the key: a Ctrl+V that the window refused pasted text into the cell.
+            modifier_key = !IsCurrentCellInEditMode && (ModifierKeys & (Keys.Control | Keys.Alt)) != 0;
+            try { return base.ProcessKeyEventArgs(ref m); }
+            finally { modifier_key = false; }
+        }
+
+        public override bool BeginEdit(bool selectAll)
+        {
+            return !modifier_key && base.BeginEdit(selectAll);
         }
 
         protected override void OnColumnAdded(DataGridViewColumnEventArgs e)
