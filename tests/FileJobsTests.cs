@@ -320,10 +320,12 @@ namespace Tests
 			{
 				DataGridView a = items(f);
 				fill_items(f, "1\tA\t1\t1.00", "2\tB\t2\t2.00");
+				a.Rows[0].Selected = true;
 				click(a, a.GetCellDisplayRectangle(a.Columns["item_price"].Index, -1, false));
-				Assert.True(a.Columns["item_price"].Selected);
+				Assert.Equal(new[] { a.Columns["item_price"] }, a.SelectedColumns.Cast<DataGridViewColumn>());
 				click(a, a.GetCellDisplayRectangle(-1, 1, false));
 				Assert.Equal(new[] { a.Rows[1] }, a.SelectedRows.Cast<DataGridViewRow>());
+				Assert.False(a.Columns["item_price"].Selected);
 			}
 		}
 

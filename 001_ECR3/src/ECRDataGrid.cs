@@ -110,9 +110,13 @@ namespace ECR3
 
         protected override void OnMouseClick(MouseEventArgs e)
         {
-            base.OnMouseClick(e);
-            // .NET raises the row header click (also in column selection), Mono never does.
+            // .NET clears the selection when the header clicks below switch the selection mode, and
+            // raises the row header click (also in column selection); Mono does neither.
             HitTestInfo h = HitTest(e.X, e.Y);
+            if (mono && e.Button == MouseButtons.Left && (h.Type == DataGridViewHitTestType.RowHeader && SelectionMode != DataGridViewSelectionMode.RowHeaderSelect
+                || h.Type == DataGridViewHitTestType.ColumnHeader && SelectionMode != DataGridViewSelectionMode.ColumnHeaderSelect))
+                ClearSelection();
+            base.OnMouseClick(e);
             if (mono && h.Type == DataGridViewHitTestType.RowHeader)
                 OnRowHeaderMouseClick(new DataGridViewCellMouseEventArgs(-1, h.RowIndex, e.X, e.Y, e));
         }
