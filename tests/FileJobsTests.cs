@@ -302,9 +302,8 @@ namespace Tests
 		/// <summary>Sends the window messages of a mouse click or a key press to the control, as the message loop does.</summary>
 		static void message(Control c, params int[] m)
 		{
-			System.Reflection.MethodInfo wp = typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
 			for (int k = 0; k < m.Length; k += 3)
-				wp.Invoke(c, new object[] { Message.Create(c.Handle, m[k], (IntPtr)m[k + 1], (IntPtr)m[k + 2]) });
+				call(c, "WndProc", Message.Create(c.Handle, m[k], (IntPtr)m[k + 1], (IntPtr)m[k + 2]));
 		}
 
 		static void click(Control c, System.Drawing.Rectangle r)

@@ -17,7 +17,7 @@ namespace ECR3
         /// </summary>
         public System.Collections.ArrayList rowTitle = new System.Collections.ArrayList();
 
-        static readonly bool mono = Type.GetType("Mono.Runtime") != null;
+        internal static readonly bool mono = Type.GetType("Mono.Runtime") != null;
 
         public ECRDataGrid()
         {

@@ -77,7 +77,7 @@ namespace ECR3
 		/// </summary>
 		static DataGridViewRowEventHandler added_row(DataGridViewRowEventHandler h)
 		{
-			if (Type.GetType("Mono.Runtime") == null)
+			if (!ECRDataGrid.mono)
 				return h;
 			DataGridViewRow pending = null;
 			return delegate (object sender, DataGridViewRowEventArgs e)
