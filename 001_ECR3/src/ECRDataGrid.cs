@@ -37,7 +37,7 @@ namespace ECR3
                 }
                 // Example: RowBase 100 and row index 5 give "105", which is padded to "0105". The
                 // width is measured on the padded form, so one header width fits every number up
-                // to 9999.
+                // to 9999; a custom title is measured as it is.
                 string rowTitleFormat = (e.RowIndex + rowBase).ToString(); // x th. page-dependent
                 while (rowTitleFormat.Length < 4)
                 {
@@ -47,6 +47,7 @@ namespace ECR3
                 if (rowTitle.Count > 0 && e.RowIndex < rowTitle.Count)
                 {
                     rowTitleFormat = rowTitle[e.RowIndex].ToString();
+                    textSize = e.Graphics.MeasureString(rowTitleFormat, this.DefaultCellStyle.Font);
                 }
                 else
                 {
@@ -74,6 +75,7 @@ namespace ECR3
                     (e.RowBounds.Height - textSize.Height) / 2, this.RowHeadersWidth - 10, textSize.Height);
                 // draw text
                 e.Graphics.DrawString(rowTitleFormat, this.DefaultCellStyle.Font, brush, rect, format);
+                format.Dispose();
             }
             // base
             base.OnRowPostPaint(e);

@@ -49,7 +49,7 @@ namespace ECR3
             Program.TranslateForm(this);
             Program.TranslateToolStrip(copyContextMenuStrip);
             Version ver = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
-            this.progverToolStripStatusLabel.Text = string.Format(Program.msg("prog_version"), string.Format("{0}.{1}.{2}.{3}", ver.Major, ver.Minor, ver.Build, ecr_country.GR).Replace(".BG", ""));
+            this.progverToolStripStatusLabel.Text = string.Format(Program.msg("prog_version"), string.Format("{0}.{1}.{2}.{3}", ver.Major, ver.Minor, ver.Build, Program.country).Replace(".BG", ""));
             this.checksumToolStripDropDownButton.Text = Program.msg("prog_cs", Program.lang, "(checksum)");
             this.getinfoToolStripMenuItem.Text = Program.msg("ecr_info", Program.lang, "Get Info");
             this.helpToolStripMenuItem.Text = Program.msg("menu_help");
@@ -203,9 +203,8 @@ namespace ECR3
 
                 if (Program.GR_Brivalin)
                 {
-                    // Only the last 6 characters are kept. A serial number shorter than 6
-                    // characters would throw here.
-                    ecr.serial_num = ecr.serial_num.Substring(ecr.serial_num.Length - 6);
+                    // Only the last 6 characters are kept; a shorter serial number stays whole.
+                    ecr.serial_num = ecr.serial_num.Substring(Math.Max(0, ecr.serial_num.Length - 6));
                 }
             }
 		}

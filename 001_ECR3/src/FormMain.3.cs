@@ -112,6 +112,7 @@ namespace ECR3
                                                         for (int i = 1; i < cnt; i++) line += "\t" + ss[i];
                                                         list.Add(line);
                                                     }
+                                                    ss.Close();
                                                 }
                                                 if (list.Count > 0)
                                                 {
@@ -287,7 +288,8 @@ namespace ECR3
             if (File.Exists(saveFileDialog1.FileName))
                 File.Delete(saveFileDialog1.FileName);
 
-            string connStr = string.Format("Provider=Microsoft.ACE.OLEDB.12.0; Data Source=\"{0}\"; Extended Properties=\"Excel 8.0;HDR=YES\";", saveFileDialog1.FileName);
+            string connStr = string.Format("Provider=Microsoft.ACE.OLEDB.12.0; Data Source=\"{0}\"; Extended Properties=\"{1};HDR=YES\";", saveFileDialog1.FileName,
+                Path.GetExtension(saveFileDialog1.FileName).ToLower() == ".xlsx" ? "Excel 12.0 Xml" : "Excel 8.0");
             using (System.Data.OleDb.OleDbConnection conn = new System.Data.OleDb.OleDbConnection(connStr))
             {
                 // The first column is always the item number, followed by every visible column
@@ -508,7 +510,8 @@ namespace ECR3
             if (xml != null)
             {
                 XmlNode t = xml.SelectSingleNode(node);
-                if (t != null) return Int32.TryParse(t.InnerText, out value);
+                int v;
+                if (t != null && Int32.TryParse(t.InnerText, out v)) { value = v; return true; }
             }
             return false;
         }

@@ -505,7 +505,11 @@ namespace ECR3 {
                             dg.CurrentCell = dg[p.X, p.Y];
                             return true;
                         }
-                    } catch { }
+                    } catch (Exception ex) {
+                        // Clipboard text that is not XML is not a copy of rows and is left alone;
+                        // a paste that fails halfway is reported.
+                        if (!(ex is XmlException)) Program.Error(ex.Message);
+                    }
             }
             return false;
         }

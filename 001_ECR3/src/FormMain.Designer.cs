@@ -388,7 +388,7 @@ namespace ECR3
 		  				if(j + 1 >= line.Length || line[j + 1] != '"' ) // Separator
 		  					break;
 		  				else
-		  					j += 2;
+		  					j++;
 		  			}
 		  		}
 		  		else
@@ -616,7 +616,7 @@ namespace ECR3
 
 		    int curCol = ed.grid.CurrentCellAddress.X;
 		    int curRow = ed.grid.CurrentCellAddress.Y;
-		    idx = ed.grid.CurrentCellAddress.Y;
+		    idx = Math.Max(0, ed.grid.CurrentCellAddress.Y);
 		    while(idx < ed.grid.Rows.Count)
 		    {
 		    	DataGridViewRow row = ed.grid.Rows[idx];
