@@ -272,8 +272,12 @@ namespace ECR3
                     decimal val;
                     // Current-culture parsing is tried first and invariant culture second. Text
                     // such as "12.50" is then still accepted when the current culture uses a comma
-                    // as the decimal separator.
-                    if (decimal.TryParse(this[e.ColumnIndex, e.RowIndex].EditedFormattedValue.ToString(), out val) ||
+                    // as the decimal separator: the culture's group separator counts only when
+                    // three digits follow it, as in "1.234,50".
+                    string text = this[e.ColumnIndex, e.RowIndex].EditedFormattedValue.ToString();
+                    System.Globalization.NumberFormatInfo nfi = System.Globalization.NumberFormatInfo.CurrentInfo;
+                    int grp = text.LastIndexOf(nfi.NumberGroupSeparator), dec = text.IndexOf(nfi.NumberDecimalSeparator);
+                    if ((grp < 0 || (dec < 0 ? text.Length : dec) - grp - nfi.NumberGroupSeparator.Length == 3) && decimal.TryParse(text, out val) ||
                         decimal.TryParse(this[e.ColumnIndex, e.RowIndex].EditedFormattedValue.ToString(), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out val))
                     {
                         this[e.ColumnIndex, e.RowIndex].Value = val;

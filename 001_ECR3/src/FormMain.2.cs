@@ -259,9 +259,9 @@ namespace ECR3
 
                     tb_out.Text = "\r\nWait...";
                     System.Threading.Thread.Sleep(500);
-                    // Sends "v" until it stops throwing, so the device is treated as busy while it
-                    // builds the report. This loop has no limit, and DoEvents keeps the window
-                    // responsive meanwhile.
+                    // Sends "v" until it stops throwing, while the device answers that it is busy
+                    // (0x1A) building the report; no answer or any other error ends the download
+                    // with its message. DoEvents keeps the window responsive meanwhile.
                     while (true)
                     {
                         System.Windows.Forms.Application.DoEvents();
@@ -270,7 +270,11 @@ namespace ECR3
                             esd.SendCommand(new string[] { "v" });
                             break;
                         }
-                        catch (Exception) { System.Threading.Thread.Sleep(500); }
+                        catch (Exception ex)
+                        {
+                            if (!ex.Message.Contains(Normevio.ESD.err_text(0x1A))) throw;
+                            System.Threading.Thread.Sleep(500);
+                        }
                     }
                     System.Threading.Thread.Sleep(500);
 
@@ -840,15 +844,17 @@ namespace ECR3
                                         string[] _p = new string[7];
                                         p.CopyTo(_p, 0);
                                         p = _p;
-                                    }
-                                    p[5] = "0";
-                                    p[6] = "999999.99";
-                                    if (p[3].Length > 8)
-                                    {
-                                        if (p[3].StartsWith("Πρ"))
-                                            p[5] = "1";
-                                        if (p[3].StartsWith("Μέ"))
-                                            p[6] = p[2];
+                                        // Only the old layout lacks fields 5 and 6; the 7-field
+                                        // layout keeps the file's own values.
+                                        p[5] = "0";
+                                        p[6] = "999999.99";
+                                        if (p[3].Length > 8)
+                                        {
+                                            if (p[3].StartsWith("Πρ"))
+                                                p[5] = "1";
+                                            if (p[3].StartsWith("Μέ"))
+                                                p[6] = p[2];
+                                        }
                                     }
 
                                     EDDept.load_cell(grid[dept_category.Name, row_idx], "1");

@@ -47,7 +47,7 @@ namespace ECR3
                     this.toolStrip1.Enabled = false;
                     this.Cursor = Cursors.WaitCursor;
                     dataItems.ScrollBars = ScrollBars.None;
-                    this.ed.grid.SuspendLayout();
+                    if (ed != null) this.ed.grid.SuspendLayout();
 
                     // A file is treated as XML either by its ".xml" extension or by an XML
                     // declaration in its first line, so an exported XML file saved under another
@@ -210,7 +210,7 @@ namespace ECR3
                 {
                     // Layout, enabled state, scroll bars, cursor and status text are restored even
                     // when loading fails, so the form is never left disabled.
-                    this.ed.grid.ResumeLayout(true);
+                    if (ed != null) this.ed.grid.ResumeLayout(true);
                     this.tabMain.Enabled = true;
                     this.toolStrip1.Enabled = true;
                     dataItems.ScrollBars = oldScrollBar;

@@ -298,10 +298,10 @@ namespace ECR3 {
                     }
                     for (int i = 1; i < import.Length; i++) {
                         string[] row = import[i].Split(new char[] { '\t' });
-                        // Lines with an empty name column are skipped. A file without an XLS_NAME
-                        // header makes this cast throw, and the message is wrapped as a bad-format
-                        // error.
-                        if (row[(int)cols_ht["XLS_NAME"]].Length > 0) {
+                        // Lines with an empty name column are skipped. A file without the XLS_NAME
+                        // header (in the user's language, as the header row carries it) makes this
+                        // cast throw, and the message is wrapped as a bad-format error.
+                        if (row[(int)cols_ht[Program.msg("XLS_NAME", Program.lang, "XLS_NAME")]].Length > 0) {
                             DataGridViewRow r = dg.Rows[dg.Rows.Add()];
                             for (int j = 0; j < imp_table.GetLength(0); j++) {
                                 DataGridViewColumn c = imp_table[j, 0] as DataGridViewColumn;
@@ -310,10 +310,10 @@ namespace ECR3 {
                                     string val_str;
                                     string col_from_language =  c.Tag == null ? c.Name : c.Tag.ToString();
                                     // A column is filled only when its language text maps to an
-                                    // "xls" header name that is present in the file; otherwise it
-                                    // keeps the default and is tinted so the user can see which
-                                    // cells were not imported.
-                                    if ((val_str = Program.msg(col_from_language, "xls", "")).Length > 0 && cols_ht.ContainsKey(Program.msg(val_str, Program.lang, val_str))) {
+                                    // "xls" header name whose text in the user's language is
+                                    // present in the file; otherwise it keeps the default and is
+                                    // tinted so the user can see which cells were not imported.
+                                    if ((val_str = Program.msg(col_from_language, "xls", "")).Length > 0 && cols_ht.ContainsKey(val_str = Program.msg(val_str, Program.lang, val_str))) {
                                         val = row[(int)cols_ht[val_str]];
                                         switch (imp_table[j, 1].ToString()[0]) {
                                             case 'D':
@@ -389,9 +389,10 @@ namespace ECR3 {
         }
         decimal dec_nav(string[] r, Hashtable ht, string col) {
             // A '#' in the cell is read as a decimal point. Parsing tries the current culture
-            // first and then the invariant culture, so both "1,5" and "1.5" can be accepted.
+            // (without group separators, which would read "1.5" as 15) first and then the
+            // invariant culture, so both "1,5" and "1.5" can be accepted.
             decimal val; string t = r[(int)ht[col]].Replace("#", ".");
-            if (!decimal.TryParse(t, out val)) if (!decimal.TryParse(t, NumberStyles.Any, CultureInfo.InvariantCulture, out val)) {
+            if (!decimal.TryParse(t, NumberStyles.Float, CultureInfo.CurrentCulture, out val)) if (!decimal.TryParse(t, NumberStyles.Any, CultureInfo.InvariantCulture, out val)) {
                     // The bad value is added to the message in brackets only when it is not empty.
                     if (t.Length > 0) t = " [" + t + "]";
                     throw new Exception(Program.msg(col, Program.lang, col) + t);
@@ -457,13 +458,13 @@ namespace ECR3 {
                                     }
                                 }
                                 // i was already advanced, so i - 1 is the grid row just filled;
-                                // the linked tables get a row only when the grid did, which keeps
-                                // indices aligned.
+                                // the linked tables get a row at the same index only when the
+                                // grid did, which keeps indices aligned.
                                 if (ed.GetType() == typeof(EDItems) && tabMain.TabPages.IndexOfKey(tabPrice.Name) != -1) {
                                     if (nr) {
-                                        dataSetPrice.Rows.Add();
-                                        dataSetBarcode.Rows.Add();
-                                        dataSetQty.Rows.Add();
+                                        dataSetPrice.Rows.Insert(i - 1, 1);
+                                        dataSetBarcode.Rows.Insert(i - 1, 1);
+                                        dataSetQty.Rows.Insert(i - 1, 1);
                                     }
                                     DataGridViewRow rp = dataSetPrice.Rows[i - 1];
                                     DataGridViewRow rb = dataSetBarcode.Rows[i - 1];
@@ -478,7 +479,7 @@ namespace ECR3 {
                                     rq.Cells[qty_mode.Name].Value = r.Cells[item_count_mode.Name].Value;
                                     if (tabMain.TabPages.Contains(tabItemCategories)) {
                                         if (nr)
-                                            dataSetCategory.Rows.Add();
+                                            dataSetCategory.Rows.Insert(i - 1, 1);
                                         DataGridViewRow rc = dataSetCategory.Rows[i - 1];
                                         rc.Cells[sc_item.Name].Value = r.Cells[item_name.Name].Value;
                                         rc.Cells[sc_category.Name].Value = r.Cells[item_category.Name].Value;
@@ -486,7 +487,7 @@ namespace ECR3 {
                                     if (tabMain.TabPages.IndexOfKey(tabSetHS.Name) != -1)
                                     { 
                                         if (nr)
-                                            dataSetHS.Rows.Add();
+                                            dataSetHS.Rows.Insert(i - 1, 1);
                                         DataGridViewRow rc = dataSetHS.Rows[i - 1];
                                         rc.Cells[hs_item_name.Name].Value = r.Cells[item_name.Name].Value;
                                         rc.Cells[hs_item_tax_gr.Name].Value = r.Cells[item_taxgroup.Name].Value;
@@ -538,11 +539,11 @@ namespace ECR3 {
                             c.MaxInputLength = max_len;
                             if (s.TrimEnd().Length > max_len) {
                                 // Centered text that fits once trimmed is only trimmed; anything
-                                // else is cut to 17 after leading spaces are removed.
+                                // else loses its leading spaces and is cut to 17.
                                 if (s.Trim().Length <= max_len && fCenter)
                                     c.Value = s.Trim();
                                 else {
-                                    c.Value = s.TrimStart(' ').Substring(0, max_len);
+                                    c.Value = s.TrimStart(' ').Substring(0, Math.Min(max_len, s.TrimStart(' ').Length));
                                     dataCompanyInfo[e.ColumnIndex, e.RowIndex].Tag = s;
                                 }
                             }

@@ -20,12 +20,14 @@ namespace ECR3
                 if (logoPictureBox.Image == null || logoPictureBox.Image.Tag.ToString() != file_path)
                 {
                     // Reading the whole file into memory first keeps the logo file itself from
-                    // staying open after the preview is loaded.
-                    using (MemoryStream ms = new MemoryStream(System.IO.File.ReadAllBytes(file_path)))
-                    {
-                        ms.Seek(0, SeekOrigin.Begin);
-                        this.logoPictureBox.Image = Image.FromStream(ms);
-                    }
+                    // staying open after the preview is loaded; the memory stream stays open, as
+                    // the image reads from it for as long as it lives. The previous image is
+                    // released once the new one is shown.
+                    MemoryStream ms = new MemoryStream(System.IO.File.ReadAllBytes(file_path));
+                    ms.Seek(0, SeekOrigin.Begin);
+                    Image old = logoPictureBox.Image;
+                    this.logoPictureBox.Image = Image.FromStream(ms);
+                    if (old != null) old.Dispose();
                     logoPictureBox.Image.Tag = file_path;
                 }
             }

@@ -256,7 +256,6 @@ namespace ECR3
 	      {
 	      	int maxLength = (dataItems.Columns[item_hsname.Name] as DataGridViewTextBoxColumn).MaxInputLength;
 	      	string hsCode = line.Substring(0, sepIdx).PadLeft(sizeOfHsCode, '0');
-	      	string hsData = hs_dict[hsCode];
 	      	string hsName = "";
 
 				if(hsCode.Length > sizeOfHsCode)
@@ -266,6 +265,7 @@ namespace ECR3
 		  			else
 		  				hsCode = hsCode.Substring(0, sizeOfHsCode);
 		  		}
+	      	string hsData = hs_dict[hsCode];
 
 	      	string[] hsTokens = hsData.Split(new char[]{','});
 			if(null != hsData && hsData.Length > 0)
@@ -739,7 +739,7 @@ namespace ECR3
 
       private void dataHSCode_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
       {
-          if(e.ColumnIndex >= 0 && dataHSCode.Columns[e.ColumnIndex].Name == hs_text.Name)
+          if(e.ColumnIndex >= 0 && e.RowIndex >= 0 && dataHSCode.Columns[e.ColumnIndex].Name == hs_text.Name)
           {
               MessageBox.Show(dataHSCode[e.ColumnIndex, e.RowIndex].FormattedValue.ToString(), dataHSCode[hs_code.Name, e.RowIndex].FormattedValue.ToString(), MessageBoxButtons.OK, MessageBoxIcon.Information);
           }
@@ -813,11 +813,10 @@ namespace ECR3
                   string sDir = openFileDialogLogo.FileName;
                   if(System.IO.File.Exists(sDir))
                   {
-                      using(System.IO.MemoryStream ms = new System.IO.MemoryStream(System.IO.File.ReadAllBytes(sDir)))
-                      {
-                          ms.Seek(0, System.IO.SeekOrigin.Begin);
-                          logoPictureBox.Image = Image.FromStream(ms);
-                      }
+                      // The stream stays open: the image reads from it for as long as it lives.
+                      System.IO.MemoryStream ms = new System.IO.MemoryStream(System.IO.File.ReadAllBytes(sDir));
+                      ms.Seek(0, System.IO.SeekOrigin.Begin);
+                      logoPictureBox.Image = Image.FromStream(ms);
                       logoPictureBox.Image.Tag = sDir;
                       int idx = logoToolStripComboBox.Items.IndexOf(sDir);
                       if(idx != -1)

@@ -267,7 +267,7 @@ namespace ECR3
                                     k += 1;
                                 }
                             }
-                            if (f == 0 && res[off + fl - 1] == ';' && ecr_cmd != "i")
+                            if (f == 0 && off + fl - 1 < res.Length && res[off + fl - 1] == ';' && ecr_cmd != "i")
                             {
                                 fl--;
                             }
@@ -452,11 +452,14 @@ namespace ECR3
                     l.Add(fp);
                     _b.prepare_upload(ii, l);
 
-                    // Set for any fp row below index 10. It only has an effect for the header and
-                    // owner tables below.
+                    // Set for any fp row below index 10: owner for the owner table, header for any
+                    // other. They only have an effect for the header and owner tables below.
                     if (ii < 10)
                     {
-                         header = true;
+                         if (_b.GetType() == typeof(EDOwner))
+                             owner = true;
+                         else
+                             header = true;
                     }
                 }
                 else

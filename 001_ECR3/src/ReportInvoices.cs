@@ -55,6 +55,9 @@ namespace ECR3
 			// zeros.
 			row.Cells["rpt1_invoice"].Value = str_data(data[0]).TrimStart(new char[] { ' ', '-' });
 			row.Cells["rpt1_client"].Value = str_data(data[1]).TrimStart(new char[] { '0' });
+			// The two-field layout (report_params without a leading 'Y') ends here.
+			if (data.Count < 7)
+				return;
 			row.Cells["rpt1_bulstat"].Value = str_data(data[2]);
 			string text = str_data(data[3]);
 			// Reads text as dd?MM?yyyy?HH?mm, so "05.03.2024 14:30" is rebuilt as 2024-03-05

@@ -179,11 +179,11 @@ namespace ECR3
                     (grid["cl_name", r].FormattedValue.ToString().Length > 0))
                     fp.SendCommand(true, "RP;{0};{1};{2};{3};{4};{5}",
                     (r + RowBase),
-                    fix(grid["cl_bulstat", r].Value, fields[1]),
-                    fix(grid["cl_name", r].Value, fields[2]),
+                    fix(grid["cl_bulstat", r].Value, fields[4]),
+                    fix(grid["cl_name", r].Value, fields[1]),
                     fix(grid["cl_vatnumber", r].Value, fields[3]),
-                    fix(grid["cl_address", r].Value, fields[4]),
-                    fix(grid["cl_person", r].Value, fields[5]));
+                    fix(grid["cl_address", r].Value, fields[5]),
+                    fix(grid["cl_person", r].Value, fields[2]));
             }
             else
             {                
@@ -473,9 +473,8 @@ namespace ECR3
             if ((r >= Program.num_all_headers - Program.num_footers) && (r < Program.num_all_headers))
             {
                 s = "IF;{0};{1}";
-                // IF is numbered within the footers; -7 gives footer 1 only when the first footer
-                // row is row 8, so changing the header counts needs a new offset.
-                add = -7;
+                // IF is numbered within the footers from 1, as ZfpCmd reads them.
+                add = 1 + Program.num_footers - Program.num_all_headers;
             }
             if (r >= Program.num_all_headers)
             {

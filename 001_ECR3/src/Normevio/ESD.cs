@@ -141,7 +141,12 @@ namespace Normevio
                         if (pw.Length == 0) pw = "***";
                         sock.Client.Send(ESD.TextEncoding.GetBytes(pw));
                         // A second password request means the password just sent was refused.
-                        if (pwh) throw new Exception("Incorrect password.");
+                        if (pwh)
+                        {
+                            sock.Close();
+                            sock = null;
+                            throw new Exception("Incorrect password.");
+                        }
                         pwh = true;
                         continue;
                     }
@@ -157,8 +162,11 @@ namespace Normevio
                         sock = null;
                         throw new Exception("Device occupied by other client.");
                     }
-                    // Any other reply ends the handshake without saving the address.
-                    return;
+                    // Any other reply ends the handshake without saving the address, and the
+                    // connection with it.
+                    sock.Close();
+                    sock = null;
+                    throw new ESDException(ESDError.BAD_RESPONSE);
                 }
                 // Only a completed handshake records the address, in last_ip for reconnects in
                 // sio_write and sio_read, and in the registry with Port set to "com0".

@@ -37,8 +37,8 @@ namespace Normevio
         /// <returns>The exception</returns>
         public override Exception GetBaseException()
         {
-            // Returns null rather than this exception when no inner exception was given.
-            return base_exception;
+            // This exception itself when no inner exception was given.
+            return base_exception ?? this;
         }
 
         /// <summary>Return Message Error</summary>
