@@ -3,6 +3,8 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
 using ECR3;
@@ -19,11 +21,13 @@ namespace Tests
 	{
 		const string TCP = "127.0.0.1";
 		string pty;
+		TcpDevice dev;
 		int[] saved = { Program.num_articles, Program.num_clients, Program.num_deptartments, Program.num_oper, Program.num_headers, Program.hdr_length, Normevio.ESD.retries };
 
 		public DeviceJobsTests(TcpDevice dev, StandIn linked)
 		{
 			pty = dev.pty;
+			this.dev = dev;
 			Program.lang = "en";
 			Program.num_articles = Program.num_clients = Program.num_deptartments = Program.num_oper = 3;
 		}
@@ -191,6 +195,41 @@ namespace Tests
 			Program.hdr_length = 40;   // its 35-character lines are short for 40
 			using (FormMain f = form("tabCompanyInfo", pty))
 				Assert.Contains(run(f, "downloadToolStripButton_Click"), s => s.EndsWith("Wrong response content; Communication error."));
+		}
+
+		[Fact]
+		public void a_refused_handshake_leaves_no_connection_behind()
+		{
+			dev.Dispose();   // the peer below takes port 8000
+			try
+			{
+				// asked for the password twice, then a reply that is none of the handshake's
+				foreach (byte[] replies in new[] { new byte[] { 0x69, 0x69 }, new byte[] { 0x42 } })
+				{
+					var l = new TcpListener(IPAddress.Loopback, 8000);
+					l.Start();
+					var peer = new Thread(() =>
+					{
+						using (Socket s = l.AcceptSocket())
+						{
+							foreach (byte r in replies)
+							{
+								s.Receive(new byte[16]);
+								s.Send(new[] { r });
+							}
+							Thread.Sleep(300);
+						}
+					});
+					peer.Start();
+					try
+					{
+						Assert.ThrowsAny<Exception>(() => new Normevio.ESD().OpenPort(TCP, 0));
+						Assert.Null(Normevio.ESD.sock);
+					}
+					finally { peer.Join(); l.Stop(); }
+				}
+			}
+			finally { dev.reset(); }
 		}
 
 		[Fact]

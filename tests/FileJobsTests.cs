@@ -114,6 +114,11 @@ namespace Tests
 				call(f, "newToolStripButton_Click", null, no);
 				Assert.True((bool)call(f, "menu_open_file", wb));
 				Assert.Equal("Milk", items(f)["item_name", 0].Value);
+				// from a tab without a grid the workbook loads the same
+				call(f, "newToolStripButton_Click", null, no);
+				f.tabMain.SelectedTab = f.tabMain.TabPages["tabLogo"];
+				Assert.Empty(answer(() => Assert.True((bool)call(f, "menu_open_file", wb))));
+				Assert.Equal("Milk", items(f)["item_name", 0].Value);
 			}
 			Program.auto_load = wb;
 			using (FormMain g = form("tabItems"))
@@ -353,6 +358,51 @@ namespace Tests
 			}
 		}
 
+		/// <summary>Runs job with el-GR (comma decimal separator, dot group separator) as the current culture.</summary>
+		static void greek(Action job)
+		{
+			var old = System.Globalization.CultureInfo.CurrentCulture;
+			System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("el-GR");
+			try { job(); }
+			finally { System.Globalization.CultureInfo.CurrentCulture = old; }
+		}
+
+		[Fact]
+		public void numbers_typed_and_imported_in_a_greek_culture_take_the_dot_as_decimal_point()
+		{
+			greek(() =>
+			{
+				using (FormMain f = form("tabItems", true))
+				{
+					DataGridView g = items(f);
+					type(g, "item_name", 0, "Coffee");
+					type(g, "item_price", 0, "12.50");
+					Assert.Equal(12.50M, g["item_price", 0].Value);
+					// the grid's own text of a price keeps its group separator
+					type(g, "item_name", 1, "Tea");
+					type(g, "item_price", 1, "1.234,50");
+					Assert.Equal(1234.50M, g["item_price", 1].Value);
+					// an import whose header row names the columns in the user's language (en)
+					Assert.True((bool)call(f, "import_nav", g, new[] { "Name\tPrice", "Tea\t1.5" }));
+					Assert.Equal(new object[] { "Tea", 1.5M }, new[] { g["item_name", 0].Value, g["item_price", 0].Value });
+				}
+			});
+		}
+
+		[Fact]
+		public void department_file_of_seven_fields_keeps_its_flag_and_limit_and_one_of_five_gets_them_from_its_text()
+		{
+			using (FormMain f = form("tabSubgroups"))
+			{
+				DataGridView d = get<DataGridView>(f, "dataDepartments");
+				string p = path("dept.txt");
+				File.WriteAllLines(p, new[] { "1\tDrinks\t2.50\tx\t1\t1\t50.00", "2\tBread\t1.00\tΜέγιστη τιμή\t1" }, Encoding.GetEncoding(1253));
+				Assert.True((bool)call(f, "menu_open_file", p));
+				Assert.Equal(new object[] { 1, 50.00M, 0, 1.00M },
+					new[] { d["dept_user_price", 0].Value, d["dept_price_limit", 0].Value, d["dept_user_price", 1].Value, d["dept_price_limit", 1].Value });
+			}
+		}
+
 		[Fact]
 		public void items_are_found_by_name_barcode_price_and_row_number()
 		{
@@ -376,6 +426,9 @@ namespace Tests
 				Assert.Equal(new System.Drawing.Point(price, 2), find((0.99M).ToString()));
 				Assert.Equal(new System.Drawing.Point(name, 1), find("##2"));
 				Assert.Equal(new System.Drawing.Point(name, 1), find("nothing"));
+				// with no current cell the search starts at the first row
+				g.CurrentCell = null;
+				Assert.Equal(new System.Drawing.Point(name, 1), find("Tea"));
 				// an empty search text only opens the find box again
 				box.Text = "";
 				call(f, "find_nextToolStripMenuItem_Click", null, no);

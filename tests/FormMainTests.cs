@@ -55,6 +55,18 @@ namespace Tests
 		}
 
 		[Fact]
+		public void double_width_cuts_a_header_line_after_its_leading_spaces()
+		{
+			using (FormMain f = new FormMain())
+			{
+				DataGridView g = (DataGridView)field(f, "dataCompanyInfo");
+				g["hdr_text", 3].Value = new string(' ', 6) + "ABCDEFGHIJKLM";
+				g["hdr_width", 3].Value = true;
+				Assert.Equal("ABCDEFGHIJKLM", g["hdr_text", 3].Value);
+			}
+		}
+
+		[Fact]
 		public void combo_cells_show_and_commit_the_item_text()
 		{
 			using (FormMain f = new FormMain())

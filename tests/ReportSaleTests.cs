@@ -173,6 +173,19 @@ namespace Tests
 		}
 
 		[Fact]
+		public void a_report_ends_with_an_error_when_the_device_goes_away_while_it_is_busy()
+		{
+			sell();
+			using (FormMain f = form("tabReport3", "127.0.0.1"))
+			{
+				TextBox box = get<TextBox>(f, "textBoxReportDep");
+				box.TextChanged += delegate { if (box.Text.Contains("Wait")) dev.Dispose(); };
+				Assert.Single(answer(() => call(f, "download")).FindAll(m => m != "FormProgressIO"));
+				Assert.StartsWith("ERROR: ", box.Text);
+			}
+		}
+
+		[Fact]
 		public void sale_prints_as_receipt_and_invoice_and_the_text_report_counts_it()
 		{
 			sell();
