@@ -203,6 +203,19 @@ namespace Tests
 		}
 
 		[Fact]
+		public void a_device_still_restarting_is_pinged_again_until_it_answers()
+		{
+			using (var f = new Form1(new[] { arg }))
+			{
+				run(f, "reconnect");
+				Form1.FiscalDevice.DirectCommand("NP;A");
+				Assert.Equal("", run(f, "reconnect"));
+				Form1.FiscalDevice.DirectCommand("NP;A");
+				Assert.Equal(net::Normevio.ESDError.SUCCESS, Form1.FiscalDevice.PingWithOpen(false));
+			}
+		}
+
+		[Fact]
 		public void registration_is_written_and_read_back()
 		{
 			string key = new string('k', 63) + "1";

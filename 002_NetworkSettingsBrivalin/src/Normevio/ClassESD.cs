@@ -179,8 +179,8 @@ namespace Normevio
                 return ESDError.PORT_NOT_OPEN;
             }
 
-            // Each try sends CAN and then ENQ and reads one byte. Anything other than ACK counts
-            // as a failed try. A read timeout raises TimeoutException rather than returning -1.
+            // Each try sends CAN and then ENQ and reads one byte. Anything other than ACK, or no
+            // byte within the read timeout, counts as a failed try.
             for (int i = 0; i < retries; i++)
             {
                 // CAN
@@ -196,7 +196,8 @@ namespace Normevio
                 log_output(s2);
 
                 // Any byte
-                int b = port.ReadByte();
+                int b;
+                try { b = port.ReadByte(); } catch (TimeoutException) { b = -1; }
                 if (b != -1) log_input((byte)b);
                 if (b == ACK) return ESDError.SUCCESS;
             }
