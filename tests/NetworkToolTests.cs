@@ -248,6 +248,19 @@ namespace Tests
 		}
 
 		[Fact]
+		public void an_error_reply_keeps_its_own_text_after_later_commands_and_is_its_own_base()
+		{
+			using (var f = new Form1(new[] { arg }))
+			{
+				run(f, "reconnect");
+				var e = Assert.Throws<net::Normevio.ESDException>(() => Form1.FiscalDevice.DirectCommand("NR;B;S"));
+				Form1.FiscalDevice.PingWithOpen(true);
+				Assert.Equal("BAD_REQUEST_CODE", e.Message);
+				Assert.Same(e, e.GetBaseException());
+			}
+		}
+
+		[Fact]
 		public void language_switch_is_remembered_and_greek_texts_load()
 		{
 			object s = settings;
