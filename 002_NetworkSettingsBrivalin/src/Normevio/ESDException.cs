@@ -7,7 +7,7 @@ namespace Normevio
         public static ESDError last_error = ESDError.SUCCESS;
 
     public ESDException(ESDError error) { last_error = this.error = error; base_exception = null; }
-    public ESDException(ESDError error, Exception innerException) { last_error = this.error = error; base_exception = innerException; }
+    public ESDException(ESDError error, Exception innerException) : base(null, innerException) { last_error = this.error = error; base_exception = innerException; }
     public override Exception GetBaseException() { return base_exception == null ? this : base_exception.GetBaseException(); }
 
     private Exception base_exception;
