@@ -203,6 +203,17 @@ namespace Tests
 		}
 
 		[Fact]
+		public void a_wait_dialog_whose_work_is_already_over_closes()
+		{
+			// on a thread of its own, so that a dialog closed too early fails the test instead of hanging it
+			Exception err = null;
+			var t = new Thread(() => err = Record.Exception(() => run(() => net::NetworkSettings_Brivalin.PDiag.PerformF("Waiting..", () => false)))) { IsBackground = true };
+			t.SetApartmentState(ApartmentState.STA);
+			t.Start();
+			Assert.True(t.Join(10000) && err == null, "" + err);
+		}
+
+		[Fact]
 		public void a_device_still_restarting_is_pinged_again_until_it_answers()
 		{
 			using (var f = new Form1(new[] { arg }))

@@ -19,6 +19,7 @@ namespace NetworkSettings_Brivalin {
 		private ProgressBar progressBar1;
 		private Label simResLbl;
 		private bool leaveOpen = false;
+		private ManualResetEvent loaded = new ManualResetEvent(false);
 		public delegate void DoWorkHandler(PDiag pDlg);
 		private delegate void CloseFakeDelegate();
 		/// <summary>
@@ -83,6 +84,8 @@ namespace NetworkSettings_Brivalin {
 			return pDlg;
 		}
 		public void CloseF() {
+			// Waits until the dialog is shown, as closing it before would dispose it under ShowDialog.
+			loaded.WaitOne();
 			if (this.InvokeRequired) {
 				this.Invoke(new CloseFakeDelegate(this.CloseF));
 				return;
@@ -237,6 +240,7 @@ namespace NetworkSettings_Brivalin {
 		}
 
 		private void PDiag_Load(object sender, EventArgs e) {
+			loaded.Set();
 		}
 	}
 }
