@@ -164,9 +164,8 @@ namespace Normevio
             // port again afterwards.
             Thread.Sleep(200);
             OpenPort(COM,BAUD);
-            var ret=Ping(throw_ex);
-            ClosePort();
-            return ret;
+            try { return Ping(throw_ex); }
+            finally { ClosePort(); }
         }
             // Check connection
             public ESDError Ping(bool throw_ex)
@@ -208,9 +207,8 @@ namespace Normevio
         public string DirectCommand(string cmd)
         {
             OpenPort(COM,BAUD);
-            var ret=SendCommand(cmd);
-            ClosePort();
-            return ret;
+            try { return SendCommand(cmd); }
+            finally { ClosePort(); }
         }
         public string[] SendCommandGetArray(params string[] prms)
         {
