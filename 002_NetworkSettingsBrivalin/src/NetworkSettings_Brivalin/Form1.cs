@@ -571,14 +571,14 @@ namespace NetworkSettings_Brivalin
             try
             {
                 // Port names that do not match COMn exactly lose characters from the end until
-                // they do; "COM12x" becomes "COM12".
+                // they do; "COM12x" becomes "COM12". A name that never matches is left out.
                 foreach (string s in SerialPort.GetPortNames())
                 {
                     //search only for valid port names
                     String curr = s;
                     bool notValid = true;
 
-                    while (notValid)
+                    while (notValid && curr.Length > 0)
                     {
                         if (Regex.IsMatch(curr, "^(COM\\d+|/dev/tty\\w+)$") == false)
                         {
@@ -590,7 +590,8 @@ namespace NetworkSettings_Brivalin
                         }
                     }
 
-                    tsCmbPorts.Items.Add(curr);
+                    if (curr.Length > 0)
+                        tsCmbPorts.Items.Add(curr);
                 }
 
                 // The baud choices are a fixed list. Nothing checks that the device uses the
