@@ -164,6 +164,7 @@ namespace NetworkSettings_Brivalin {
 			bgWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(bgWorker_RunWorkerCompleted);
 			bgWorker.RunWorkerAsync();
 			this.ShowDialog();
+			this.Dispose();
 		}
 
 		private void bgWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) {
