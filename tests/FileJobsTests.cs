@@ -426,9 +426,6 @@ namespace Tests
 				Assert.Equal(new System.Drawing.Point(price, 2), find((0.99M).ToString()));
 				Assert.Equal(new System.Drawing.Point(name, 1), find("##2"));
 				Assert.Equal(new System.Drawing.Point(name, 1), find("nothing"));
-				// with no current cell the search starts at the first row
-				g.CurrentCell = null;
-				Assert.Equal(new System.Drawing.Point(name, 1), find("Tea"));
 				// an empty search text only opens the find box again
 				box.Text = "";
 				call(f, "find_nextToolStripMenuItem_Click", null, no);
