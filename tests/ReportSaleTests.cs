@@ -180,7 +180,7 @@ namespace Tests
 			{
 				TextBox box = get<TextBox>(f, "textBoxReportDep");
 				box.TextChanged += delegate { if (box.Text.Contains("Wait")) dev.Dispose(); };
-				Assert.Single(answer(() => call(f, "download")).FindAll(m => m != "FormProgressIO"));
+				Assert.Single(download(f).Split('|'), m => m.Length > 0);
 				Assert.StartsWith("ERROR: ", box.Text);
 			}
 		}

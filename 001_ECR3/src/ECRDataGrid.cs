@@ -278,7 +278,7 @@ namespace ECR3
                     System.Globalization.NumberFormatInfo nfi = System.Globalization.NumberFormatInfo.CurrentInfo;
                     int grp = text.LastIndexOf(nfi.NumberGroupSeparator), dec = text.IndexOf(nfi.NumberDecimalSeparator);
                     if ((grp < 0 || (dec < 0 ? text.Length : dec) - grp - nfi.NumberGroupSeparator.Length == 3) && decimal.TryParse(text, out val) ||
-                        decimal.TryParse(this[e.ColumnIndex, e.RowIndex].EditedFormattedValue.ToString(), System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out val))
+                        decimal.TryParse(text, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.InvariantCulture, out val))
                     {
                         this[e.ColumnIndex, e.RowIndex].Value = val;
                     }
