@@ -96,10 +96,10 @@ namespace NetworkSettings_Brivalin
                 // fields throws IndexOutOfRangeException, which is shown as a warning; flags not
                 // yet assigned keep their previous values.
                 string[] array = FiscalDevice.DirectCommand("NR;D;D").Split(';');
-                flagLAN = array[3] == "1" ? true : false;
-                flagGPRS = array[5] == "1" ? true : false;
-                flagWIFI = array[4] == "1" ? true : false;
-                flagBT = array[6] == "1" ? true : false;
+                flagLAN = array[3] == "1";
+                flagGPRS = array[5] == "1";
+                flagWIFI = array[4] == "1";
+                flagBT = array[6] == "1";
             }
             catch (ESDException err)
             {
@@ -322,13 +322,11 @@ namespace NetworkSettings_Brivalin
                         break;
 
                     case "readServerAddress":
-                        string serverAddress_Tax = FiscalDevice.DirectCommand("NR;S;S").Split(';')[4].Trim();
-                        txtServerAddress.Text = serverAddress_Tax;
+                        txtServerAddress.Text = FiscalDevice.DirectCommand("NR;S;S").Split(';')[4].Trim();
                         break;
 
                     case "readQRServerAddress":
-                        string serverAddress_QR = FiscalDevice.DirectCommand("NR;S;Q").Split(';')[4].Trim();
-                        txtQRServerAddress.Text = serverAddress_QR;
+                        txtQRServerAddress.Text = FiscalDevice.DirectCommand("NR;S;Q").Split(';')[4].Trim();
                         break;
 
                     case "saveZFPSettings":
@@ -404,12 +402,10 @@ namespace NetworkSettings_Brivalin
                     
                     case "readWiFiSettings":
                         //Read SSID
-                        string SSID = FiscalDevice.DirectCommand("NR;W;N").Split(';')[4];
-                        txtWIFIName.Text = SSID;
+                        txtWIFIName.Text = FiscalDevice.DirectCommand("NR;W;N").Split(';')[4];
 
                         //Read Password
-                        string WiFiPass = FiscalDevice.DirectCommand("NR;W;P").Split(';')[4];
-                        txtWIFIPass.Text = WiFiPass;
+                        txtWIFIPass.Text = FiscalDevice.DirectCommand("NR;W;P").Split(';')[4];
 
                         
                         break;
@@ -1054,20 +1050,17 @@ namespace NetworkSettings_Brivalin
 
         private void txtIP1_TextChanged(object sender, EventArgs e)
         {
-            string IP1 = this.txtIP1.Text;
-            txtGate1.Text = IP1;
+            txtGate1.Text = this.txtIP1.Text;
         }
 
         private void txtIP2_TextChanged(object sender, EventArgs e)
         {
-            string IP2 = this.txtIP2.Text;
-            txtGate2.Text = IP2;
+            txtGate2.Text = this.txtIP2.Text;
         }
 
         private void txtIP3_TextChanged(object sender, EventArgs e)
         {
-            string IP3 = this.txtIP3.Text;
-            txtGate3.Text = IP3;
+            txtGate3.Text = this.txtIP3.Text;
         }
 
         private void txtIP4_TextChanged(object sender, EventArgs e)
@@ -1401,20 +1394,17 @@ namespace NetworkSettings_Brivalin
 
         private void txtIP1_TextChanged_2(object sender, EventArgs e)
         {
-            string IP1 = this.txtIP1.Text;
-            txtGate1.Text = IP1;
+            txtGate1.Text = this.txtIP1.Text;
         }
 
         private void txtIP2_TextChanged_1(object sender, EventArgs e)
         {
-            string IP2 = this.txtIP2.Text;
-            txtGate2.Text = IP2;
+            txtGate2.Text = this.txtIP2.Text;
         }
 
         private void txtIP3_TextChanged_2(object sender, EventArgs e)
         {
-            string IP3 = this.txtIP3.Text;
-            txtGate3.Text = IP3;
+            txtGate3.Text = this.txtIP3.Text;
         }
 
         private void txtIP4_TextChanged_1(object sender, EventArgs e)

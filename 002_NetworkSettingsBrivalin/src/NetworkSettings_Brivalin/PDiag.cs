@@ -80,7 +80,7 @@ namespace NetworkSettings_Brivalin {
 					pDlg.ShowDialog();
 			}));
 			dialogThread.Start();
-			System.Threading.Thread.Sleep(100);
+			Thread.Sleep(100);
 			return pDlg;
 		}
 		public void CloseF() {

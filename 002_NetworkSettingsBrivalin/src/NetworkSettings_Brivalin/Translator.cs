@@ -140,9 +140,9 @@ Network settings are not supported!@Οι ρυθμίσεις δικτύου δε�
                 else
                     if (s is DataGridView)
                 {
-                    foreach (var item in (s as DataGridView).Columns)
+                    foreach (DataGridViewColumn item in (s as DataGridView).Columns)
                     {
-                        (item as DataGridViewColumn).HeaderText = (item as DataGridViewColumn).HeaderText.Tr();
+                        item.HeaderText = item.HeaderText.Tr();
                     }
                 }
                 if (s.HasChildren)
