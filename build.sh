@@ -5,7 +5,7 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet restore -v q tests/Tests.csproj >/dev/null
-for p in 002_NetworkSettingsBrivalin/NetworkSettings_Brivalin.csproj 001_ECR3/ECR3.csproj; do
+for p in NetworkSettings_Brivalin/NetworkSettings_Brivalin.csproj ECR3/ECR3.csproj; do
 	[ -f "$p" ] && dotnet build -nologo -v q "$p" >/tmp/ecr3_build.log 2>&1 || { cat /tmp/ecr3_build.log; exit 1; }
 done
 [ -f stubs/build.sh ] && bash stubs/build.sh

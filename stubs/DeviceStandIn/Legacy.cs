@@ -1,4 +1,4 @@
-// Legacy: STAND-IN part for ECR3's legacy "ecr" frames (see 001_ECR3/src/ecr.cs): sale documents, invoice list "Y" and detail "Z", text report "G", raw 0xAA logo upload.
+// Legacy: STAND-IN part for ECR3's legacy "ecr" frames (see ECR3/src/ecr.cs): sale documents, invoice list "Y" and detail "Z", text report "G", raw 0xAA logo upload.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
