@@ -6,9 +6,9 @@ namespace ECR3
 	/// <summary>
 	/// Copies the raw second field into the first cell, with no width or alignment parsing.
 	/// </summary>
-	public class _Header : EDHeader
+	public class EDHeaderRaw : EDHeader
 	{
-		public _Header(ECRDataGrid data) : base(data) { }
+		public EDHeaderRaw(ECRDataGrid data) : base(data) { }
 
 		public override void fill_row(DataGridViewRow row, ArrayList data)
 		{

@@ -699,7 +699,7 @@ namespace ECR3
                     {
                         grid.Columns.Add("col_tmp", "tmp");
                         grid.Parent = tabCompanyInfo;
-                        _Header hdr = new _Header(grid);
+                        EDHeaderRaw hdr = new EDHeaderRaw(grid);
                         using (ECRSerialPort port = get_port())
                         {
                             hdr.DownloadFromECR(port);
