@@ -22,19 +22,19 @@ namespace Tests
 		const string TCP = "127.0.0.1";
 		string pty;
 		TcpDevice dev;
-		int[] saved = { Program.num_articles, Program.num_clients, Program.num_deptartments, Program.num_oper, Program.num_headers, Program.hdr_length, Normevio.ESD.retries };
+		int[] saved = { Program.num_articles, Program.num_clients, Program.num_departments, Program.num_oper, Program.num_headers, Program.hdr_length, Normevio.ESD.retries };
 
 		public DeviceJobsTests(TcpDevice dev, StandIn linked)
 		{
 			pty = dev.pty;
 			this.dev = dev;
 			Program.lang = "en";
-			Program.num_articles = Program.num_clients = Program.num_deptartments = Program.num_oper = 3;
+			Program.num_articles = Program.num_clients = Program.num_departments = Program.num_oper = 3;
 		}
 
 		public void Dispose()
 		{
-			Program.num_articles = saved[0]; Program.num_clients = saved[1]; Program.num_deptartments = saved[2];
+			Program.num_articles = saved[0]; Program.num_clients = saved[1]; Program.num_departments = saved[2];
 			Program.num_oper = saved[3]; Program.num_headers = saved[4]; Program.hdr_length = saved[5]; Normevio.ESD.retries = saved[6];
 			if (Normevio.ESD.sock != null) { Normevio.ESD.sock.Close(); Normevio.ESD.sock = null; }
 		}

@@ -51,7 +51,7 @@ namespace Tests
 					d.gridClientDiscounts["cd_discount", 5].Value = 1;
 				}, job: () => call(f, "dataClients_CellContentClick", clients, new DataGridViewCellEventArgs(clients.Columns[cd].Index, r)));
 				int[] dsc = (int[])clients[cd, r].Tag;
-				Assert.Equal(Program.num_deptartments, dsc.Length);
+				Assert.Equal(Program.num_departments, dsc.Length);
 				Assert.Equal(new[] { 0, 0, 3, 0, 0, 1 }, new[] { dsc[0], dsc[1], dsc[2], dsc[3], dsc[4], dsc[5] });
 				Assert.Equal(2, Convert.ToInt32(clients[cd, r].Value));
 				// a stored number beyond the discount list leaves its cell unset; OK makes it 0

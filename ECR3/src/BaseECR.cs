@@ -115,7 +115,7 @@ namespace ECR3
 			using (FormProgressIO f = new FormProgressIO(false))
 			{
 				f.p = p;
-				f._b = this;
+				f.ed = this;
 				f.fp_protocol = FP_Prot;
 				f.ShowDialog(Program.form_main);
 			}
@@ -161,7 +161,7 @@ namespace ECR3
 			using (FormProgressIO f = new FormProgressIO(true))
 			{
 				f.p = p;
-				f._b = this;
+				f.ed = this;
 				f.ecr_cmd = cmd;
 				f.res_fields = fields;
 				f.fmt_no = Math.Abs(n);

@@ -52,8 +52,8 @@ namespace ECR3
             int available = Normevio.FP.sock.Client.Available;
             if (available > 0)
             {
-                byte[] array = new byte[available];
-                Normevio.FP.sock.Client.Receive(array);
+                byte[] stale = new byte[available];
+                Normevio.FP.sock.Client.Receive(stale);
             }   
         
         }
@@ -65,13 +65,13 @@ namespace ECR3
 
                 return this.ReadByte();
             }
-            byte[] array = new byte[1];
-            if (this.Read2(array, 0, array.Length) != 1)
+            byte[] buf = new byte[1];
+            if (this.Read2(buf, 0, buf.Length) != 1)
             {
                 // A timeout on the socket gives -1 here, while the serial ReadByte throws instead.
                 return -1;
             }
-            return (int)array[0];
+            return (int)buf[0];
         }
 
         public int Read2(byte[] buffer, int offset, int count)
@@ -80,10 +80,10 @@ namespace ECR3
             {
                 return this.Read(buffer, offset, count);
             }
-            DateTime now = DateTime.Now;
+            DateTime start = DateTime.Now;
             // Polls once per millisecond until data arrives or ReadTimeout elapses. On the socket
             // a timeout returns 0 and does not throw.
-            while (Normevio.FP.sock.Available == 0 && (DateTime.Now.Subtract(now).TotalMilliseconds < (double)this.ReadTimeout))
+            while (Normevio.FP.sock.Available == 0 && (DateTime.Now.Subtract(start).TotalMilliseconds < (double)this.ReadTimeout))
             {
                 System.Threading.Thread.Sleep(1);
             }
@@ -92,10 +92,10 @@ namespace ECR3
                 return 0;
             }
             // Takes at most count bytes, so the copy never runs past the caller's count.
-            byte[] array = new byte[(Normevio.FP.sock.Available > count) ? count : Normevio.FP.sock.Available];
-            int num = Normevio.FP.sock.Client.Receive(array);
-            System.Array.Copy(array, 0, buffer, offset, num);
-            return num;
+            byte[] data = new byte[(Normevio.FP.sock.Available > count) ? count : Normevio.FP.sock.Available];
+            int received = Normevio.FP.sock.Client.Receive(data);
+            System.Array.Copy(data, 0, buffer, offset, received);
+            return received;
         }
 
         public void Write2(byte[] buffer, int offset, int count)
@@ -112,9 +112,9 @@ namespace ECR3
                 Normevio.FP.sock.Client.Send(buffer);
                 return;
             }
-            byte[] array = new byte[count];
-            System.Array.Copy(buffer, offset, array, 0, count);
-            Normevio.FP.sock.Client.Send(array);
+            byte[] slice = new byte[count];
+            System.Array.Copy(buffer, offset, slice, 0, count);
+            Normevio.FP.sock.Client.Send(slice);
         }
 
         protected override void Dispose(bool disposing)

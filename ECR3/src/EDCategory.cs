@@ -76,9 +76,9 @@ namespace ECR3
 		{
 			if (Program.GR_Brivalin)
 			{
-				Normevio.ESD t = (Normevio.ESD)res[0];
+				Normevio.ESD esd = (Normevio.ESD)res[0];
 				res.Clear();
-				t.SendCommand("R", (r + RowBase).ToString(),
+				esd.SendCommand("R", (r + RowBase).ToString(),
 					fix(grid["cat_name", r].Value, fields[1]));
 				return;
 			}

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 namespace ECR3
 {
 	/// <summary>
-	/// Departments, a fixed table of Program.num_deptartments rows numbered from 0 (as the subgroup
+	/// Departments, a fixed table of Program.num_departments rows numbered from 0 (as the subgroup
 	/// list numbers them). GR_Brivalin record, '/'-separated:
 	///   write "E/no/name/price/user_price/price_limit/tax_group[/category]"
 	///   read  "D/no", reply "no/name/price/user_price/price_limit/tax_group[/category]/sales_qty/sales/refund_qty/refund"
@@ -34,7 +34,7 @@ namespace ECR3
 		{
 			get
 			{
-				return Program.num_deptartments;
+				return Program.num_departments;
 			}
 		}
 

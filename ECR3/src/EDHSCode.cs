@@ -68,16 +68,16 @@ namespace ECR3
 
 		public override void fill_row(DataGridViewRow row, ArrayList data)
 		{
-			string name = str_data(data[3]);
-			for (int i = 0; i < name.Length; i++)
+			string code = str_data(data[3]);
+			for (int i = 0; i < code.Length; i++)
 			{
 				// Codes may hold only digits and dots, must be at least 4 chars long, and may not
 				// contain "..". Anything else aborts with an exception.
-				if (!Char.IsDigit(name[i]) && name[i] != '.') 
-					throw new Exception("Bad HS code: "+name);
+				if (!Char.IsDigit(code[i]) && code[i] != '.') 
+					throw new Exception("Bad HS code: "+code);
 			}
-			if (name.Length < 4 || name.IndexOf("..")!=-1) throw new Exception("Bad HS code: " + name);
-			row.Cells["hs_code"].Value = name;
+			if (code.Length < 4 || code.IndexOf("..")!=-1) throw new Exception("Bad HS code: " + code);
+			row.Cells["hs_code"].Value = code;
 			row.Cells["hs_text"].Value = str_data(data[4]);
 			row.Cells["hs_tax_status"].Value = str_data(data[5]) == "1" ? "Exempted" : "Taxable";
 			row.Cells["hs_uom"].Value = str_data(data[6]);

@@ -131,22 +131,22 @@ namespace ECR3
 		{
 			if (Program.GR_Brivalin)
 			{
-				Normevio.ESD t = (Normevio.ESD)res[0];
+				Normevio.ESD esd = (Normevio.ESD)res[0];
 				res.Clear();
 
 				// A null checkbox counts as single width.
 				bool dw = grid["hdr_width", r].Value != null
 						&& ((bool)grid["hdr_width", r].Value);
 
-				string fw = grid["hdr_text", r].FormattedValue.ToString();
+				string line = grid["hdr_text", r].FormattedValue.ToString();
 				if (dw)
 				{
 					// Puts '^' before each char, the reverse of the strip in fill_row: "AB"
 					// becomes "^A^B".
-					for (int i = 0; i < fw.Length; fw = fw.Insert(i, "^"), i += 2) ;
+					for (int i = 0; i < line.Length; line = line.Insert(i, "^"), i += 2) ;
 				}
 
-				string text = t.SendCommand(String.Format("]/{0}/{1}", r + RowBase, fix(fw, fields[1])));
+				string text = esd.SendCommand(String.Format("]/{0}/{1}", r + RowBase, fix(line, fields[1])));
 				// The row's Tag is set only once, and only when the reply has "1" as its second
 				// '/' field. Split throws if the reply has no '/'.
 				if (grid["hdr_text", r].Tag == null && !string.IsNullOrEmpty(text)

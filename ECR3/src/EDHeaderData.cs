@@ -84,13 +84,13 @@ namespace ECR3
 					= grid["hdr_data", 1].Value;
 				Program.form_main.dataCompanyInfo["hdr_align", 1].Value = 1; // center
 
-				string sm = grid["hdr_data", 2].FormattedValue.ToString();
+				string street = grid["hdr_data", 2].FormattedValue.ToString();
 				// With a value in field 2, header line 3 is "2 3/4 5". Without it, the order
 				// becomes "5 3/4". The Tag records which source rows were used.
-				if (sm.Trim().Length > 0)
+				if (street.Trim().Length > 0)
 				{
 					Program.form_main.dataCompanyInfo["hdr_text", 2].Value
-						=  string.Format("{0} {1}/{2} {3}", sm,
+						=  string.Format("{0} {1}/{2} {3}", street,
 						grid["hdr_data", 3].Value, grid["hdr_data", 4].Value, grid["hdr_data", 5].Value);
 					Program.form_main.dataCompanyInfo.Rows[2].Tag = "2,3,4,5";
 				}

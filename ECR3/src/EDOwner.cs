@@ -60,11 +60,11 @@ namespace ECR3
 		public override void prepare_upload(int r, ArrayList res)
 		{
 			// The register handle is taken before res is cleared, because Clear would remove it.
-			Normevio.FP p = (Normevio.FP)res[0];
+			Normevio.FP fp = (Normevio.FP)res[0];
 			res.Clear();
 			string s = grid["owd_text", r].FormattedValue.ToString();
 			//Операционен ред 1-2
-			p.SendCommand(true, "IN;{0};{1};{2}", r + RowBase, s.Length, s);
+			fp.SendCommand(true, "IN;{0};{1};{2}", r + RowBase, s.Length, s);
 		}
 
 		//Свалете операционните редове

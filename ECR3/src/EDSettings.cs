@@ -90,10 +90,10 @@ namespace ECR3
 				dw_maximum_price = (Decimal)grid["opt_price_limit", r].Value;
 			}
 
-			Normevio.ESD fp = (Normevio.ESD)res[0];
+			Normevio.ESD esd = (Normevio.ESD)res[0];
 			res.Clear();
 			// InvariantCulture keeps '.' as the decimal mark, whatever the Windows locale.
-			fp.SendCommand(String.Format(CultureInfo.InvariantCulture, "%/W/{0}/{1}/{2}/{3}/{4}", r + RowBase
+			esd.SendCommand(String.Format(CultureInfo.InvariantCulture, "%/W/{0}/{1}/{2}/{3}/{4}", r + RowBase
 				, dw_number, dw_discount, dw_additional, dw_maximum_price));
 		}
 

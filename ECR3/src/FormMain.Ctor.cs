@@ -197,8 +197,8 @@ namespace ECR3
 				portToolStripComboBox.SelectedIndex = 0;
 			foreach (int sp in Program.port_speed)
 				speedToolStripComboBox.Items.Add(sp.ToString());
-			int speed = Array.IndexOf(Program.port_speed, Program.ReadRegistry(Registry.CurrentUser, reg_key, "Speed") as int? ?? -1);
-			speedToolStripComboBox.SelectedIndex = speed >= 0 ? speed : 0;
+			int speed_idx = Array.IndexOf(Program.port_speed, Program.ReadRegistry(Registry.CurrentUser, reg_key, "Speed") as int? ?? -1);
+			speedToolStripComboBox.SelectedIndex = speed_idx >= 0 ? speed_idx : 0;
 
 			// languages: item Name = language code
 			string[,] langs = { { "en", "English" }, { "el", "Ελληνικά" } };

@@ -553,32 +553,32 @@ namespace ECR3
 
         private void InitToolbar()
         {
-            BaseECR ecr = ed;
-            this.downloadToolStripButton.Enabled = (ecr != null && ecr.CanDownload)
+            BaseECR curr_page = ed;
+            this.downloadToolStripButton.Enabled = (curr_page != null && curr_page.CanDownload)
                                                 || tabMain.SelectedTab.Name == tabReport2.Name
                                                 || tabMain.SelectedTab.Name == tabReport3.Name
                                                 || tabMain.SelectedTab.Name == tabReport4.Name
                                                 || tabMain.SelectedTab.Name == tabReport5.Name;
 
-            this.uploadToolStripButton.Enabled = (ecr != null && ecr.CanUpload)
+            this.uploadToolStripButton.Enabled = (curr_page != null && curr_page.CanUpload)
                                                 || tabMain.SelectedTab.Name == tabLogo.Name;
 
-            this.openToolStripButton.Enabled = (ecr != null && ecr.CanLoad);
-            this.importToolStripButton.Enabled = ecr != null && ecr.CanLoad && ecr.GetType() == typeof(EDItems);
-            this.saveToolStripButton.Enabled = (ecr != null && ecr.CanSave)
+            this.openToolStripButton.Enabled = (curr_page != null && curr_page.CanLoad);
+            this.importToolStripButton.Enabled = curr_page != null && curr_page.CanLoad && curr_page.GetType() == typeof(EDItems);
+            this.saveToolStripButton.Enabled = (curr_page != null && curr_page.CanSave)
                                                 || tabMain.SelectedTab.Name == tabReport3.Name
                                                 || tabMain.SelectedTab.Name == tabReport4.Name
                                                 || tabMain.SelectedTab.Name == tabReport5.Name;
-            this.saveallToolStripButton.Enabled = (ecr != null);
+            this.saveallToolStripButton.Enabled = (curr_page != null);
 
-            this.newToolStripButton.Enabled = (ecr != null && ecr.CanLoad)
+            this.newToolStripButton.Enabled = (curr_page != null && curr_page.CanLoad)
                                                 || tabMain.SelectedTab.Name == tabReport3.Name
                                                 || tabMain.SelectedTab.Name == tabReport4.Name
                                                 || tabMain.SelectedTab.Name == tabReport5.Name;
-            this.printToolStripButton.Enabled = (ecr != null);
-            this.cutToolStripButton.Enabled = (ecr != null && ecr.CanCopyPaste);
-            this.copyToolStripButton.Enabled = (ecr != null && ecr.CanCopyPaste);
-            this.pasteToolStripButton.Enabled = (ecr != null && ecr.CanCopyPaste);
+            this.printToolStripButton.Enabled = (curr_page != null);
+            this.cutToolStripButton.Enabled = (curr_page != null && curr_page.CanCopyPaste);
+            this.copyToolStripButton.Enabled = (curr_page != null && curr_page.CanCopyPaste);
+            this.pasteToolStripButton.Enabled = (curr_page != null && curr_page.CanCopyPaste);
             this.searchToolStripButton.Enabled = tabMain.SelectedTab != null && (tabMain.SelectedTab.Name != tabSales.Name);
 
             this.getinfoToolStripMenuItem.Enabled = tabMain.SelectedTab != null && (tabMain.SelectedTab.Name != tabSales.Name);
@@ -734,10 +734,10 @@ namespace ECR3
             {
                 bool doFirst = true;
 
-                // This is the byte size of one 2% step, despite the name, so the status label
+                // This is the byte size of one 2% step, so the status label
                 // refreshes at most about 50 times. A file shorter than 50 bytes gives 0, and the
                 // progress display is then skipped.
-                long one_percent = reader.BaseStream.Length / 50;
+                long two_percent = reader.BaseStream.Length / 50;
                 long last_percent = -1;
 
                 // Tables are cleared and resized before the first line is read. Without that, rows
@@ -772,9 +772,9 @@ namespace ECR3
                         p = line.Split('\t');
                     }
 
-                    if (one_percent > 0 && reader.BaseStream.Position / one_percent != last_percent)
+                    if (two_percent > 0 && reader.BaseStream.Position / two_percent != last_percent)
                     {
-                        last_percent = reader.BaseStream.Position / one_percent;
+                        last_percent = reader.BaseStream.Position / two_percent;
 
                         // The +1 keeps the first report above zero. At the end of the file it
                         // shows 100%.

@@ -94,10 +94,10 @@ namespace ECR3
                                             // range.
                                             if (xlss != null && xlss.Rows.Count > 0)
                                             {
-                                                string xlsFile = xlss.Rows[0]["TABLE_NAME"].ToString();
-                                                if (xlss.Rows.Count > 1 && !xlsFile.EndsWith("$")) xlsFile += "$";
+                                                string sheet = xlss.Rows[0]["TABLE_NAME"].ToString();
+                                                if (xlss.Rows.Count > 1 && !sheet.EndsWith("$")) sheet += "$";
                                                 ArrayList list = new ArrayList();
-                                                using (System.Data.OleDb.OleDbCommand cmd = new System.Data.OleDb.OleDbCommand(string.Format("SELECT * FROM [{0}]", xlsFile), conn))
+                                                using (System.Data.OleDb.OleDbCommand cmd = new System.Data.OleDb.OleDbCommand(string.Format("SELECT * FROM [{0}]", sheet), conn))
                                                 {
                                                     System.Data.OleDb.OleDbDataReader ss = cmd.ExecuteReader();
                                                     int cnt = ss.FieldCount;
@@ -536,7 +536,7 @@ namespace ECR3
                 {
                     _xml_read(xres, ref Program.num_articles, "items");
                     _xml_read(xres, ref Program.num_clients, "clients");
-                    _xml_read(xres, ref Program.num_deptartments, "subgroups");
+                    _xml_read(xres, ref Program.num_departments, "subgroups");
                     _xml_read(xres, ref Program.num_oper, "operators");
                     _xml_read(xres, ref Program.num_headers, "headers");
                     _xml_read(xres, ref Program.num_discounts, "discounts");
@@ -659,7 +659,7 @@ namespace ECR3
                 writer.WriteStartElement("row_limit");
                 writer.WriteElementString("items", Program.num_articles.ToString());
                 writer.WriteElementString("clients", Program.num_clients.ToString());
-                writer.WriteElementString("subgroups", Program.num_deptartments.ToString());
+                writer.WriteElementString("subgroups", Program.num_departments.ToString());
                 writer.WriteElementString("operators", Program.num_oper.ToString());
                 writer.WriteElementString("headers", Program.num_headers.ToString());
                 writer.WriteElementString("discounts", Program.num_discounts.ToString());
@@ -813,7 +813,7 @@ namespace ECR3
             list_subgroups.Clear();
             // Departments are numbered from 0, so the blank entry uses -1 rather than 0.
             list_subgroups.Add(new cb_list(" ", -1));
-            for (int n = 0; n < Program.num_deptartments; n++)
+            for (int n = 0; n < Program.num_departments; n++)
             {
                 string disp = n.ToString();
                 if (n < dataDepartments.Rows.Count && !dataDepartments.Rows[n].IsNewRow)
@@ -846,7 +846,7 @@ namespace ECR3
                     if (dataClients[cl_discount.Name, e.RowIndex].Tag != null)
                         dsc = (int[])dataClients[cl_discount.Name, e.RowIndex].Tag;
                     else
-                        dsc = new int[Program.num_deptartments];
+                        dsc = new int[Program.num_departments];
                     update_combobox_list();
                     for (int n = 0; n < dsc.Length; n++)
                     {
@@ -870,7 +870,7 @@ namespace ECR3
                         int c = 0;
                         // The array is rebuilt at the current department count, so departments
                         // added since the last edit start at 0 and removed ones are dropped.
-                        dsc = new int[Program.num_deptartments];
+                        dsc = new int[Program.num_departments];
                         for (int n = 0; n < dsc.Length; n++)
                             if (n < cd.gridClientDiscounts.Rows.Count)
                             {

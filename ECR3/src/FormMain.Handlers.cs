@@ -761,12 +761,12 @@ namespace ECR3
       {
       	try
       	{
-	      	using(System.Security.Cryptography.SHA256 md5 = System.Security.Cryptography.SHA256.Create())
+	      	using(System.Security.Cryptography.SHA256 sha256 = System.Security.Cryptography.SHA256.Create())
 	      	{
-				byte[] myStr = System.IO.File.ReadAllBytes(Application.ExecutablePath);
-				md5.ComputeHash(myStr);
+				byte[] data = System.IO.File.ReadAllBytes(Application.ExecutablePath);
+				sha256.ComputeHash(data);
 				string strHash = "SHA-256:\r\n";
-				foreach(byte b in md5.Hash)
+				foreach(byte b in sha256.Hash)
 					strHash += b.ToString("X2");
 
 				strHash += "\r\n\r\nFile:\r\n" + Application.ExecutablePath;
@@ -810,22 +810,22 @@ namespace ECR3
               logoToolStripComboBox.Text = openFileDialogLogo.FileName;
               try
               {
-                  string sDir = openFileDialogLogo.FileName;
-                  if(System.IO.File.Exists(sDir))
+                  string file = openFileDialogLogo.FileName;
+                  if(System.IO.File.Exists(file))
                   {
                       // The stream stays open: the image reads from it for as long as it lives.
-                      System.IO.MemoryStream ms = new System.IO.MemoryStream(System.IO.File.ReadAllBytes(sDir));
+                      System.IO.MemoryStream ms = new System.IO.MemoryStream(System.IO.File.ReadAllBytes(file));
                       ms.Seek(0, System.IO.SeekOrigin.Begin);
                       logoPictureBox.Image = Image.FromStream(ms);
-                      logoPictureBox.Image.Tag = sDir;
-                      int idx = logoToolStripComboBox.Items.IndexOf(sDir);
+                      logoPictureBox.Image.Tag = file;
+                      int idx = logoToolStripComboBox.Items.IndexOf(file);
                       if(idx != -1)
                       	logoToolStripComboBox.Items.RemoveAt(idx);
 
 	                 if(logoToolStripComboBox.Items.Count > 0)
-	                 	logoToolStripComboBox.Items.Insert(0, sDir);
+	                 	logoToolStripComboBox.Items.Insert(0, file);
 	                 else
-	                 	logoToolStripComboBox.Items.Add(sDir);
+	                 	logoToolStripComboBox.Items.Add(file);
 
 	                 logoToolStripComboBox.SelectedIndex = 0;
                       save_logo_list();

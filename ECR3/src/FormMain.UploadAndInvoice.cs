@@ -29,11 +29,11 @@ namespace ECR3
                     if (Program.GR_Brivalin)
                     {
                         #region GR Brivalin
-                        using (ESD ecr = new ESD())
+                        using (ESD esd = new ESD())
                         {
-                            ecr.OpenPort(portToolStripComboBox.Text, int.Parse(speedToolStripComboBox.Text));
+                            esd.OpenPort(portToolStripComboBox.Text, int.Parse(speedToolStripComboBox.Text));
                             //0	S/N	String(8)	[s_n]	Serial number with checksum. ECR Serial number concatenated with checksum D
-                            string[] r = ecr.SendCommandGetArray("a");
+                            string[] r = esd.SendCommandGetArray("a");
                             // The serial number is the last 6 characters of the reply; a reply of
                             // 6 characters or fewer leaves the earlier serial_num in place.
                             if (r[0].Length > 6)
@@ -43,34 +43,34 @@ namespace ECR3
                             // The first byte of the built command is replaced by 0xAA, so the "x"
                             // only reserves its place.
                             bytes[0] = 0xAA;
-                            ecr.sio_write(bytes);
+                            esd.sio_write(bytes);
                             // The logo bytes are sent right after the header with no framing; the
                             // single response is awaited only after both writes.
-                            ecr.sio_write(data);
-                            this.ecr.WaitForResponse(ecr.port);
-                            ecr.SendCommand("]/00/4");//00	Print type
+                            esd.sio_write(data);
+                            this.ecr.WaitForResponse(esd.port);
+                            esd.SendCommand("]/00/4");//00	Print type
                         }
                         #endregion
                     }
                     else
                     {
                         #region usual
-                        using (FP ecr = new FP())
+                        using (FP fp = new FP())
                         {
-                            ecr.OpenPort(portToolStripComboBox.Text, int.Parse(speedToolStripComboBox.Text));
-                            this.ecr.set_country(ecr);
+                            fp.OpenPort(portToolStripComboBox.Text, int.Parse(speedToolStripComboBox.Text));
+                            this.ecr.set_country(fp);
 
                             //set logo
                             data = System.IO.File.ReadAllBytes(logoToolStripComboBox.Text);
-                            ecr.SetLogoFile(-1, data);
+                            fp.SetLogoFile(-1, data);
                             // The logo must be fully stored before PrintLogo is sent.
-                            ecr.WaitIfBusy(5000);
+                            fp.WaitIfBusy(5000);
 
-                            ecr.PrintLogo();
-                            ecr.WaitIfBusy(5000, false);
-                            ecr.PaperFeed();
-                            ecr.PaperFeed(); 
-                            ecr.PaperFeed();
+                            fp.PrintLogo();
+                            fp.WaitIfBusy(5000, false);
+                            fp.PaperFeed();
+                            fp.PaperFeed(); 
+                            fp.PaperFeed();
                         }
                         #endregion
                     }
@@ -143,11 +143,11 @@ namespace ECR3
                                             ESD.retries = 2;
                                             try
                                             {
-                                                using (ESD ecr = new ESD())
+                                                using (ESD esd = new ESD())
                                                 {
-                                                    ecr.OpenPort(port);
-                                                    ecr.Ping(true);
-                                                    string[] res = ecr.SendCommandGetArray("v/t");
+                                                    esd.OpenPort(port);
+                                                    esd.Ping(true);
+                                                    string[] res = esd.SendCommandGetArray("v/t");
                                                     if (res.Length == 2)//1 Firmware Version E NVRAM [ver_N]
                                                         Program.GR_Brivalin_V5 = Program.str2ver(res[0]) == new decimal(500, 0, 0, false, 2);
                                                 }
@@ -230,7 +230,7 @@ namespace ECR3
         {
             #region init
             // Scale for payment amounts: 12.34 gives 1234.
-            int fh = 100;
+            int amount_scale = 100;
 
             try
             {
@@ -300,23 +300,23 @@ namespace ECR3
                         ecr._oeminit();
                         ArrayList cmd = new ArrayList();
                         decimal sum = 0M;
-                        Hashtable sum_sg = new Hashtable();
+                        Hashtable sum_tax_group = new Hashtable();
                         foreach (DataGridViewRow row in sedt.grid.Rows)
                         {
                             if (!row.IsNewRow)
                             {
                                 object so_qty = row.Cells[sale_qty.Name].Value;
                                 object so_price = row.Cells[sale_price.Name].Value;
-                                object o_sg = row.Cells[sale_tax_group.Name].Value;
-                                object o_tx1 = row.Cells[sale_subgroup.Name].Value;
+                                object o_tax_group = row.Cells[sale_tax_group.Name].Value;
+                                object o_subgroup = row.Cells[sale_subgroup.Name].Value;
                                 object so_disc = row.Cells[sale_disc.Name].Value;
                                 object so_barcode = row.Cells[sale_barcode.Name].Value;
                                 bool bpercent = row.Cells[sale_percent.Name].Value != null && (bool)row.Cells[sale_percent.Name].Value;
                                 decimal dsca = 0M;
 
                                 cmd.Clear();
-                                if (o_sg == null)
-                                    o_sg = "1";
+                                if (o_tax_group == null)
+                                    o_tax_group = "1";
                                 
                                 // Rows with both price and quantity are sold as items; any other
                                 // row, or any row in a report, is sent as a comment line.
@@ -336,16 +336,16 @@ namespace ECR3
                                     // The quantity is sent in thousandths, padded to 9: 1.5 gives
                                     // "000001500".
                                     cmd.Add(BaseECR.b_str(((int)(dqty * 1000)).ToString().PadLeft(9, '0')));
-                                    cmd.Add(BaseECR.b_encode(string.Format("{0}{1}0", o_sg, o_tx1), 3, '0'));
+                                    cmd.Add(BaseECR.b_encode(string.Format("{0}{1}0", o_tax_group, o_subgroup), 3, '0'));
 
                                     if (so_disc != null)
                                         dsca = (decimal)so_disc;
 
-                                    if (!sum_sg.ContainsKey(o_sg))
-                                        sum_sg.Add(o_sg, 0M);
+                                    if (!sum_tax_group.ContainsKey(o_tax_group))
+                                        sum_tax_group.Add(o_tax_group, 0M);
 
                                     sum += dqty * dprice;
-                                    sum_sg[o_sg] = (decimal)sum_sg[o_sg] + (dqty * dprice);
+                                    sum_tax_group[o_tax_group] = (decimal)sum_tax_group[o_tax_group] + (dqty * dprice);
                                 }
                                 else//comment
                                 {
@@ -374,8 +374,8 @@ namespace ECR3
                                     ecr.WaitForResponse(port);
 
                                     sum += dsca;
-                                    //subgroup sums
-                                    sum_sg[o_sg] = (decimal)sum_sg[o_sg] + dsca;
+                                    //tax group sums
+                                    sum_tax_group[o_tax_group] = (decimal)sum_tax_group[o_tax_group] + dsca;
                                 }
 
                                 #region                         
@@ -446,9 +446,9 @@ namespace ECR3
                                 cmd.Clear();
                                 cmd.Add(BaseECR.b_str("Q" + i.ToString()));//Payment type
                                 cmd.Add(BaseECR.b_encode(string.Format("{0}", Program.paytype_names[i]), 10, ' '));//Payment name
-                                // The fh scale applies here with the same digit format as the
+                                // amount_scale applies here with the same digit format as the
                                 // price.
-                                cmd.Add(BaseECR.b_str(string.Format("{0}{1}", (int)(((decimal?)sedt.sale_hdr.paid[i] ?? 0M) * fh), Program.decimal_point).PadLeft(9, '0')));//Amount
+                                cmd.Add(BaseECR.b_str(string.Format("{0}{1}", (int)(((decimal?)sedt.sale_hdr.paid[i] ?? 0M) * amount_scale), Program.decimal_point).PadLeft(9, '0')));//Amount
                                 cmd.Add(BaseECR.b_str("1"));//Print Payment type name
 
                                 byte[] b = BaseECR.pack_cmd(cmd);
@@ -881,10 +881,10 @@ namespace ECR3
                     byte[] b = (byte[])inv[i];
                     if (b[0] == 0x16)//FSITEM_BIT_SALES_AMOUNTS
                     {
-                        decimal vat_0 = BaseECR.dec_data(inv_detail(b, 0));
+                        decimal subtotal = BaseECR.dec_data(inv_detail(b, 0));
                         // Every 0x16 record adds a total line with the summed payment amounts and
                         // field 0 of that record.
-                        result.AppendFormat(cul, fields[4], sales_amount, sales_amount_base, vat_0);
+                        result.AppendFormat(cul, fields[4], sales_amount, sales_amount_base, subtotal);
                     }
                 }
 

@@ -14,7 +14,7 @@ namespace ECR3
         public string ecr_cmd;
         public int[] res_fields;
         public int fmt_no;
-        public BaseECR _b;
+        public BaseECR ed;
         public bool fp_protocol = false;
         public Normevio.FP fp;
         public Normevio.ESD esd;
@@ -76,10 +76,10 @@ namespace ECR3
 			if (fmt_no == 0)
 				ecr.SendCommand(p, ecr_cmd, true);
 			
-			if (_b.InitRows == -1 && fmt_no == 0)
+			if (ed.InitRows == -1 && fmt_no == 0)
 				progressBar1.Style = ProgressBarStyle.Marquee;
 			else
-				progressBar1.Maximum = _b.MaxRows > 0 ? _b.MaxRows - 1 : 0;
+				progressBar1.Maximum = ed.MaxRows > 0 ? ed.MaxRows - 1 : 0;
 
 			Application.DoEvents();
 
@@ -97,20 +97,20 @@ namespace ECR3
             int skip = 0;
             // Item reads stop at num_articles_limit rows (the break below), so the bar is capped
             // to match.
-            if (_b.GetType() == typeof(EDItems) && Program.num_articles_limit > 0 && progressBar1.Maximum >= Program.num_articles_limit)
+            if (ed.GetType() == typeof(EDItems) && Program.num_articles_limit > 0 && progressBar1.Maximum >= Program.num_articles_limit)
             {
                 progressBar1.Maximum = Program.num_articles_limit - 1;
             }
             int ii = 0;
             int last_update = 0; 
             // With InitRows -1 the loop runs up to MaxRows, otherwise up to InitRows.
-            for (; _b.InitRows == -1 && ii < _b.MaxRows || ii < _b.InitRows; ii++)
+            for (; ed.InitRows == -1 && ii < ed.MaxRows || ii < ed.InitRows; ii++)
 			{
                 if (fp_protocol)
                 {
-                    int i = ii + _b.RowBase;
+                    int i = ii + ed.RowBase;
                     byte[] res = null;
-                    if (_b.GetType() == typeof(EDItems) && Program.num_articles_limit > 0 && ii >= Program.num_articles_limit)
+                    if (ed.GetType() == typeof(EDItems) && Program.num_articles_limit > 0 && ii >= Program.num_articles_limit)
                         break;
                     if (Program.GR_Brivalin)
                     {
@@ -121,7 +121,7 @@ namespace ECR3
                         {// read rows from dynamic command
                             // An empty command means each row's command comes from ZfpCmd. An
                             // empty string from it ends the read.
-                            string s = _b.ZfpCmd(ii);
+                            string s = ed.ZfpCmd(ii);
                             if (s.Length == 0)
                                 break;
                             res = fp.SendCommand(true, "{0}", s);
@@ -281,7 +281,7 @@ namespace ECR3
                         }
                     }
                     data.Add(l);
-                    if (_b.MaxRows < 200)
+                    if (ed.MaxRows < 200)
 						update_rows( ii + 1 - skip);
 					else if (last_update != (ii + 1 - skip)/1)
 					{
@@ -304,7 +304,7 @@ namespace ECR3
 				{
                     if (fmt_no > 0)
                     {
-                        int i = ii + _b.RowBase;
+                        int i = ii + ed.RowBase;
                         if (fmt_no == 1 && i > 9)
                             ecr.SendCommand(p, new byte[] { (byte)ecr_cmd[0], (byte)(0x80 + i) }, true); // from 10 to 31
                         else
@@ -313,7 +313,7 @@ namespace ECR3
 
 					byte[] res = ecr.ReadLineBytes(p);
 					
-					if (_b.MaxRows < 200)
+					if (ed.MaxRows < 200)
 						update_rows(ii + 1 - skip);
 					else if (last_update != (ii + 1 - skip)/1)
 					{
@@ -399,7 +399,7 @@ namespace ECR3
 
 		private void upload()
         {
-			ECRDataGrid g = _b.grid;
+			ECRDataGrid g = ed.grid;
             bool header = false;
             bool owner = false;
             progressBar1.Value = 0;
@@ -431,7 +431,7 @@ namespace ECR3
             else
                 ecr.SendCommand(p, 'a'.ToString(), true);
 			
-            for (int ii = 0; ii < g.Rows.Count && ii < _b.MaxRows; ii++)
+            for (int ii = 0; ii < g.Rows.Count && ii < ed.MaxRows; ii++)
             {
 				if (g.Rows[ii].IsNewRow)
 					continue;
@@ -441,22 +441,22 @@ namespace ECR3
 
 
                 ArrayList l = new ArrayList();
-                _b.FixFields();
+                ed.FixFields();
                 if (Program.GR_Brivalin)
                 {
                     l.Add(esd);
-                    _b.prepare_upload(ii, l);
+                    ed.prepare_upload(ii, l);
                 }
                 else if (fp_protocol)
                 {
                     l.Add(fp);
-                    _b.prepare_upload(ii, l);
+                    ed.prepare_upload(ii, l);
 
                     // Set for any fp row below index 10: owner for the owner table, header for any
                     // other. They only have an effect for the header and owner tables below.
                     if (ii < 10)
                     {
-                         if (_b.GetType() == typeof(EDOwner))
+                         if (ed.GetType() == typeof(EDOwner))
                              owner = true;
                          else
                              header = true;
@@ -464,7 +464,7 @@ namespace ECR3
                 }
                 else
                 {
-                    _b.prepare_upload(ii, l);
+                    ed.prepare_upload(ii, l);
                     byte[] cmd = BaseECR.pack_cmd(l);
                     p.Write(cmd, 0, cmd.Length);
                     try
@@ -491,12 +491,12 @@ namespace ECR3
 
             if (Program.GR_Brivalin)
             {
-                if (_b.GetType() == typeof(EDHeader))
+                if (ed.GetType() == typeof(EDHeader))
                 {
 					bool hdr_line_1 = false;
 					bool hdr_line_2 = false;
 
-					for (int ii = 0; ii < _b.grid.Rows.Count; ii++)
+					for (int ii = 0; ii < ed.grid.Rows.Count; ii++)
 					{
 						if (g["hdr_text", ii].Tag != null)
 						{
@@ -540,7 +540,7 @@ namespace ECR3
 							esd.SendCommand(cmd);
 						}
 
-                        for (int ii = 0; ii < _b.grid.Rows.Count; ii++)
+                        for (int ii = 0; ii < ed.grid.Rows.Count; ii++)
                         {
                             g["hdr_text", ii].Tag = null;
                         }
@@ -549,7 +549,7 @@ namespace ECR3
             }
             else if (!fp_protocol)
 					ecr.SendCommand(p, (((char)'z').ToString()), true);
-            else if (_b.GetType() == typeof(EDHeader) || _b.GetType() == typeof(EDHeader2) || _b.GetType() == typeof(EDOwner))
+            else if (ed.GetType() == typeof(EDHeader) || ed.GetType() == typeof(EDHeader2) || ed.GetType() == typeof(EDOwner))
             {
                 // GR, LT, RO and KO get W1, with this dialog hidden and the main window in front.
                 // The confirmation is owned by the main window and is asked only for GR, LT, MD

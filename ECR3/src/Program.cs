@@ -34,7 +34,7 @@ namespace ECR3
         // row limits; fields, as they are passed by ref and read by static initialisers
         public static int num_articles = 200;
         public static int num_articles_limit = 0;
-        public static int num_deptartments = 20;
+        public static int num_departments = 20;
         public static int num_clients = 50;
         public static int num_oper = 10;
         public static int num_headers = 12;

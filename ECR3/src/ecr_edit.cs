@@ -216,7 +216,7 @@ namespace ECR3
                 if (grid["cl_discount", r].Tag != null)
                     dsc = (int[])grid["cl_discount", r].Tag;
                 else
-                    dsc = new int[Program.num_deptartments];
+                    dsc = new int[Program.num_departments];
                 byte[] tmp = new byte[dsc.Length];
                 for (int i = 0; i < tmp.Length; i++)
                     tmp[i] = (byte)((dsc[i] > 9 ? (dsc[i] + 0x80) : (dsc[i] + 0x30)));
@@ -235,8 +235,8 @@ namespace ECR3
                 download_data(p, "L", this.fields, 4);
         }
 
-        static int[] fields_bg = new int[] { 4, 26, 30, 16, 13, 13, 1, Program.num_deptartments, 11 };
-        static int[] fields_ro = new int[] { 4, 15, 30, 30, 20, 20, 20, 20, 1, Program.num_deptartments, 11 };
+        static int[] fields_bg = new int[] { 4, 26, 30, 16, 13, 13, 1, Program.num_departments, 11 };
+        static int[] fields_ro = new int[] { 4, 15, 30, 30, 20, 20, 20, 20, 1, Program.num_departments, 11 };
         static int[] fields_bg_fp = new int[] { 4, 26, 16, 13, 13, 30 };
         static int[] fields_et_fp = new int[] { 4, 10, 18, 18, 18, 18};
         static int[] fields_am = new int[] { 4, 26, 16, 12, 12, 30 };
@@ -428,7 +428,7 @@ namespace ECR3
             {
                 s = s.Substring(0, s.Length - 1).TrimEnd();         // Без '\0', премахваме крайните интервали!
             }
-            int a = 0;
+            int align = 0;
             // The first special line, the greeting, is limited to 20 characters.
             if (row.Index == Program.num_all_headers)
                 ((DataGridViewTextBoxCell)row.Cells["hdr2_text"]).MaxInputLength = 20;
@@ -440,8 +440,8 @@ namespace ECR3
             // that, the row is marked aligned (1).
             int cnt = (len + 1 - s.Trim().Length) >> 1;
             if ((cnt > 0) && (Math.Abs(s.Length - s.Trim().Length - cnt) < 2) && (s.Length > 0))
-                a = 1;
-            row.Cells["hdr2_align"].Value = a;
+                align = 1;
+            row.Cells["hdr2_align"].Value = align;
             row.Cells["hdr2_text"].Value = s;
         }
 

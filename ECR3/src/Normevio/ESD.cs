@@ -69,7 +69,7 @@ namespace Normevio
         public static int retries = 5;
         private const int ENQUIRE_RETRIES = 4;
         private const int FRAME_ACK_RETRIES = 5;
-        private const int RECEICE_FRAME_RETRIES = 5;
+        private const int RECEIVE_FRAME_RETRIES = 5;
         //----
         private const int ENQ_ACK_TIMEOUT = 2;
         private const int FRAME_ACK_TIMEOUT = 1;
@@ -268,7 +268,7 @@ namespace Normevio
             int retry;
             int ix;
             int res;
-            byte crc1;
+            byte b;
             // Send request
             byte crc3 = (byte)SEP;
             for (int k = 0; k < req.Length; k++) crc3 += req[k];
@@ -304,8 +304,8 @@ namespace Normevio
                 if (res != -2) 
                 {
                     if (res == -1) return -1;
-                    crc1 = sio_read();
-                    if (crc1 == ACK) break;	// success
+                    b = sio_read();
+                    if (b == ACK) break;	// success
                 }
             }
             if (retry == FRAME_ACK_RETRIES) return -3;	// send fail
@@ -313,7 +313,7 @@ namespace Normevio
             retry = 0;
             // Each missing STX costs one retry after a NAK; bytes other than STX are skipped
             // without counting.
-            while (retry < RECEICE_FRAME_RETRIES)
+            while (retry < RECEIVE_FRAME_RETRIES)
             {
                 if (sock.Client.Available == 0)
                 {
@@ -329,8 +329,8 @@ namespace Normevio
                         continue;
                     }
                 }
-                crc1 = sio_read();
-                if (crc1 != STX)
+                b = sio_read();
+                if (b != STX)
                 {
                     continue;
                 }
@@ -354,12 +354,12 @@ namespace Normevio
                             break;
                         }
                     }
-                    crc1 = sio_read();
-                    if (crc1 == ETX)
+                    b = sio_read();
+                    if (b == ETX)
                     {
                         break;
                     }
-                    if (ix < MAXFRAMELEN - 1) raw[ix++] = crc1;
+                    if (ix < MAXFRAMELEN - 1) raw[ix++] = b;
                 }
                 // A frame cut off midway is NAKed and the wait starts over without counting a
                 // retry.
@@ -497,12 +497,12 @@ namespace Normevio
             // back on read.
             SendCommand("=", device_password, "F", address.Replace('/', '\\'), port.ToString(), path.Replace('/', '\\'), user_name, user_password);
         }
-        public void SetServerSendingSettings(string device_password, Boolean forid_invoice, Boolean forbid_receipts, Boolean forbid_report, Boolean send_only_after_report)
+        public void SetServerSendingSettings(string device_password, Boolean forbid_invoice, Boolean forbid_receipts, Boolean forbid_report, Boolean send_only_after_report)
         {
             // Flags are added to '0' so they travel as one printable character, e.g. all four set
             // gives 0x3F '?' and invoice only gives '1'.
             byte temp = 0x30;
-            if (forid_invoice) temp += 1;
+            if (forbid_invoice) temp += 1;
             if (forbid_receipts) temp += 2;
             if (forbid_report) temp += 4;
             if (send_only_after_report) temp += 8;
@@ -532,7 +532,7 @@ namespace Normevio
             int timeout = port.ReadTimeout;
             for (int retry = 0; retry < retries; retry++)
             {
-                int z = 0;
+                int b = 0;
                 port.ReadTimeout = ping_timeout;
                 try
                 {
@@ -544,13 +544,13 @@ namespace Normevio
                     port.DiscardInBuffer();
                     port.Write(cmd1, 0, cmd1.Length);
                     log_output(cmd1);
-                    z = port.ReadByte();
-                    if (z != -1) log_input((byte)z);
+                    b = port.ReadByte();
+                    if (b != -1) log_input((byte)b);
                 }
                 catch (Exception) { /* if timeout happens will return timeout code */ }
                 // Restores the caller's timeout so rw_timeout applies again to command replies.
                 port.ReadTimeout = timeout;
-                if ((byte)z == ACK) return ESDError.SUCCESS;
+                if ((byte)b == ACK) return ESDError.SUCCESS;
             }
 
             if (throw_ex) throw new ESDException(ESDError.TIMEOUT);
@@ -715,9 +715,9 @@ namespace Normevio
                 if ((byte)p == ETX)
                 {
                     byte[] frm = frame.ToArray();
-                    int p1r = int.Parse(TextEncoding.GetString(frm, frm.Length - 3, 2));
-                    int p1c = CRC(frm, 1, frm.Length - 4);
-                    if (p1r != p1c) throw new ESDException(ESDError.CRC);
+                    int crc = int.Parse(TextEncoding.GetString(frm, frm.Length - 3, 2));
+                    int crcExp = CRC(frm, 1, frm.Length - 4);
+                    if (crc != crcExp) throw new ESDException(ESDError.CRC);
                     // A nonzero device code throws before Status is set, so Status keeps the
                     // previous reply's values.
                     ESDError err = (ESDError)Convert.ToByte(TextEncoding.GetString(frm, 1, 2), 16);
