@@ -71,7 +71,7 @@ namespace ECR3
                 // A timeout on the socket gives -1 here, while the serial ReadByte throws instead.
                 return -1;
             }
-            return (int)buf[0];
+            return buf[0];
         }
 
         public int Read2(byte[] buffer, int offset, int count)
@@ -83,7 +83,7 @@ namespace ECR3
             DateTime start = DateTime.Now;
             // Polls once per millisecond until data arrives or ReadTimeout elapses. On the socket
             // a timeout returns 0 and does not throw.
-            while (Normevio.FP.sock.Available == 0 && (DateTime.Now.Subtract(start).TotalMilliseconds < (double)this.ReadTimeout))
+            while (Normevio.FP.sock.Available == 0 && (DateTime.Now.Subtract(start).TotalMilliseconds < this.ReadTimeout))
             {
                 System.Threading.Thread.Sleep(1);
             }

@@ -179,8 +179,7 @@ namespace ECR3
 					}
 					string fs = "I_;{1}";
 					fs = "I{0};{1}";
-					int mxl = fields[k * 2 + 1];
-					byte[] buf = fp.TextEncoding.GetBytes(String.Format(fs, r + RowBase, fix(grid[cn, r].Value, mxl), r - 7));
+					byte[] buf = fp.TextEncoding.GetBytes(String.Format(fs, r + RowBase, fix(grid[cn, r].Value, fields[k * 2 + 1]), r - 7));
 					// The '_' patch only fires with the "I_" format, which the second assignment
 					// replaces.
 					if (buf[1] == '_' && buf[1] == '_')

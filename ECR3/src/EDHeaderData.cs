@@ -56,8 +56,7 @@ namespace ECR3
 		public override void fill_row(DataGridViewRow row, ArrayList data)
 		{
 			// Trailing ';' and blanks from the reply are dropped.
-			string text = str_data(data[2]).TrimEnd(';', ' ');
-			row.Cells["hdr_data"].Value = text;
+			row.Cells["hdr_data"].Value = str_data(data[2]).TrimEnd(';', ' ');
 			row.Cells[0].Value = Program.msg(String.Format("hdr_line_{0}", row.Index + 1)) + ":";
 
 		}

@@ -66,8 +66,7 @@ namespace ECR3
                 //------------------
                 decimal decimal_x;
                 has_header_row = true;
-                string s_test = a[0].ToString();
-                string[] row_items = s_test.Split('\t');
+                string[] row_items = a[0].ToString().Split('\t');
                 // If any field name parses as a decimal, in the invariant or the current culture,
                 // the first line is taken as data and not as a header.
                 foreach(string s in row_items)

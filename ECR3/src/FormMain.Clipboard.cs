@@ -189,7 +189,7 @@ namespace ECR3 {
                     Boolean fSelectedRows = (dg.SelectionMode == DataGridViewSelectionMode.RowHeaderSelect);
                     XmlDocument doc = new XmlDocument();
                     XmlDeclaration dec = doc.CreateXmlDeclaration("1.0", "utf-8", null);
-                    XmlElement docRoot = doc.CreateElement(((TabPage)(object)dg.Parent).Name.Replace("tab", "").ToLower());
+                    XmlElement docRoot = doc.CreateElement(((TabPage)dg.Parent).Name.Replace("tab", "").ToLower());
                     doc.InsertBefore(dec, doc.DocumentElement);
                     foreach (DataGridViewRow r in dg.Rows) {
                         // In row mode only selected rows are written; the new-row placeholder
@@ -209,7 +209,7 @@ namespace ECR3 {
                     doc.AppendChild(docRoot);
                     // The XML goes to the clipboard as plain Unicode text, which PasteDataGrid
                     // reads back.
-                    Clipboard.SetData(DataFormats.UnicodeText.ToString(), doc.OuterXml);
+                    Clipboard.SetData(DataFormats.UnicodeText, doc.OuterXml);
                     if (fCut) {
                         if (fSelectedRows) {
                             // Rows are removed from the bottom up so removing one does not shift
@@ -418,9 +418,9 @@ namespace ECR3 {
                 XmlDocument doc = new XmlDocument();
                 // With no resolver, external DTDs and entities in clipboard text are not fetched.
                 doc.XmlResolver = null;
-                if (Clipboard.ContainsData(DataFormats.UnicodeText.ToString())) try {
-                        doc.LoadXml(Clipboard.GetData(DataFormats.UnicodeText.ToString()).ToString());
-                        string path = "/" + ((TabPage)(object)dg.Parent).Name.Replace("tab", "").ToLower();
+                if (Clipboard.ContainsData(DataFormats.UnicodeText)) try {
+                        doc.LoadXml(Clipboard.GetData(DataFormats.UnicodeText).ToString());
+                        string path = "/" + ((TabPage)dg.Parent).Name.Replace("tab", "").ToLower();
                         dg.EndEdit();
                         if (doc.SelectSingleNode(path) != null) {
                             XmlNodeList rows = doc.SelectNodes(path + "/row");

@@ -181,7 +181,7 @@ namespace ECR3
             serialToolStripStatusLabel.Text = "";
             versionToolStripStatusLabel.Text = "";
 
-            using (ECRSerialPort serial = (ECRSerialPort)get_port())
+            using (ECRSerialPort serial = get_port())
 			{
                 if (fast)
                     ecr.GetInfoFast(serial);
@@ -241,8 +241,7 @@ namespace ECR3
                         string znum = rpt5_znumToolStripTextBox.Text;
                         if (znum.Trim().Length == 0)
                         {
-                            var idata = esd.SendCommandGetArray(new string[] { "i" });
-                            znum = idata[2].TrimStart('0');
+                            znum = esd.SendCommandGetArray(new string[] { "i" })[2].TrimStart('0');
                             rpt5_znumToolStripTextBox.Text = znum;
                         }
                         cmd = string.Format(cmd, znum);
@@ -371,7 +370,7 @@ namespace ECR3
                 if (Program.GR_Brivalin)
                     Program.GR_Brivalin_V5 = false;
 
-                using (ECRSerialPort serial = (ECRSerialPort)get_port())
+                using (ECRSerialPort serial = get_port())
                 {
 
                     toolStrip1.Update();

@@ -26,9 +26,7 @@ namespace ECR3
             if (ret.ToString().Length > 0)
                 openFileDialog1.FilterIndex = (int)ret;
 
-            string s = "file_filter";
-
-            openFileDialog1.Filter = Program.msg(s, Program.lang, openFileDialog1.Filter);
+            openFileDialog1.Filter = Program.msg("file_filter", Program.lang, openFileDialog1.Filter);
 
             // A non-empty path, as passed from the recent-files list, skips the dialog; an empty
             // path asks the user.
@@ -419,8 +417,7 @@ namespace ECR3
             if (ret.ToString().Length > 0)
                 saveFileDialog1.FilterIndex = (int)ret;
 
-            string s = "file_filter";
-            saveFileDialog1.Filter = Program.msg(s, Program.lang, saveFileDialog1.Filter);
+            saveFileDialog1.Filter = Program.msg("file_filter", Program.lang, saveFileDialog1.Filter);
             // The opened file is offered as the default name only when it was a .txt export.
             if (Path.GetExtension(open_file) == ".txt")
                 saveFileDialog1.FileName = open_file;
@@ -554,7 +551,7 @@ namespace ECR3
                     foreach(Control cont in tab.Controls)
                         if(cont.GetType() == typeof(ECRDataGrid))
                         {
-                            BaseECR mng = (BaseECR)((ECRDataGrid)cont).Tag;
+                            BaseECR mng = (BaseECR)cont.Tag;
                             if (mng.CanLoad)
                             {
                                 // Each grid's rows are found under the tab name with "tab" removed
@@ -673,7 +670,7 @@ namespace ECR3
                     foreach (Control c in tp.Controls)
                         if (c.GetType() == typeof(ECRDataGrid))
                         {
-                            BaseECR mng = (BaseECR)((ECRDataGrid)c).Tag;
+                            BaseECR mng = (BaseECR)c.Tag;
                             if (mng.CanSave)
                             {
                                 // Trailing rows without any value are skipped, the same way

@@ -26,7 +26,7 @@ namespace ECR3
 
         private void doc_typeListView_ItemCheck(object sender, ItemCheckEventArgs e)
         {
-            if(doc_typeListView.Items[e.Index].Selected && (int)e.NewValue == (int)CheckState.Unchecked)
+            if(doc_typeListView.Items[e.Index].Selected && e.NewValue == CheckState.Unchecked)
                 e.NewValue = CheckState.Checked;
 
             if(!doc_typeListView.Items[e.Index].Selected && e.NewValue == CheckState.Checked)
@@ -601,7 +601,7 @@ namespace ECR3
 
       void search_text(string text)
       {
-      	bool flagWholeGrid = ed.grid.CurrentCellAddress.Y == 0 ? true : ed.grid.CurrentCellAddress.Y == 0;
+      	bool flagWholeGrid = ed.grid.CurrentCellAddress.Y == 0;
       	decimal price = 0;
       	int idx = 0;
 
@@ -724,7 +724,7 @@ namespace ECR3
           {
               for (int i = 0; i < e.RowCount; i++)
               {
-                  dataClients[cl_uic_type.Name, e.RowIndex + i].Value = (int) 0;
+                  dataClients[cl_uic_type.Name, e.RowIndex + i].Value = 0;
               }
           }
       }

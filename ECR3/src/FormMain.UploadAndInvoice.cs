@@ -353,8 +353,7 @@ namespace ECR3
                                         continue;
 
                                     cmd.Add(BaseECR.b_str("T"));
-                                    string t = row.Cells[sale_text.Name].FormattedValue.ToString();
-                                    cmd.Add(BaseECR.b_encode(t, 34, ' '));
+                                    cmd.Add(BaseECR.b_encode(row.Cells[sale_text.Name].FormattedValue.ToString(), 34, ' '));
                                 }
 
                                 byte[] b = BaseECR.pack_cmd(cmd);
@@ -781,8 +780,7 @@ namespace ECR3
                 for (int i = 0; i < inv.Count; i++)
                 {
                     byte[] b = (byte[])inv[i];
-                    byte bp = b[0];
-                    switch (bp)
+                    switch (b[0])
                     {
                         case 0x11://FSITEM_BIT_SALE
                         case 0x12://FSITEM_BIT_REFUND

@@ -166,8 +166,7 @@ namespace ECR3
                                     int q = 44;
                                     for (int j = 0; j < 10; j++)
                                         q += ar2[j].Length + 1;
-                                    string new_resp = null;
-                                    new_resp = string.Format("{0};k99999;3;{1};k99999;2;{2};{3}"
+                                    string new_resp = string.Format("{0};k99999;3;{1};k99999;2;{2};{3}"
                                         , (p3 & 0x10) == 0 ? 0 : 1                                        
                                         , ar2[11]
                                         , ar2[10]
@@ -475,7 +474,7 @@ namespace ECR3
                     {// sometimes on connect not by password cr500 get wrong response but is actually ok
                         // 'z' closes the session opened with 'a' before the error leaves this
                         // method; only the message is kept.
-                        ecr.SendCommand(p, ((char)'z').ToString(), true);
+                        ecr.SendCommand(p, "z", true);
                         throw new Exception(e.Message);
                     }
                 }
@@ -548,7 +547,7 @@ namespace ECR3
                 }
             }
             else if (!fp_protocol)
-					ecr.SendCommand(p, (((char)'z').ToString()), true);
+					ecr.SendCommand(p, "z", true);
             else if (ed.GetType() == typeof(EDHeader) || ed.GetType() == typeof(EDHeader2) || ed.GetType() == typeof(EDOwner))
             {
                 // GR, LT, RO and KO get W1, with this dialog hidden and the main window in front.

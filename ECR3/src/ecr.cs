@@ -60,8 +60,7 @@ namespace ECR3
         /// </summary>
         public void GetInfo(ECRSerialPort p)
         {
-            ESD esd = info(p);
-            string[] v = esd.SendCommandGetArray("v");
+            string[] v = info(p).SendCommandGetArray("v");
             Program.fw_v3 = Program.str2ver(v[0]) >= 3M;
             if (Program.form_main != null)
                 Program.form_main.versionToolStripStatusLabel.Text = v[0];

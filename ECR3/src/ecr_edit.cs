@@ -119,7 +119,7 @@ namespace ECR3
                 // Byte 6+add is the discount mode and 7+add the per-department discount bytes; add
                 // is 2 for RO/MD (two extra text fields) and 0 otherwise, so fields[7+add] is the
                 // department count in both fields_bg and fields_ro.
-                row.Cells["cl_discount_mode"].Value = (int)c_data(data[6+add]);
+                row.Cells["cl_discount_mode"].Value = c_data(data[6+add]);
                 int[] dsc = new int[fields[7 + add]];
                 int count = 0;
                 for (int i = 0; i < dsc.Length; i++)
@@ -486,12 +486,11 @@ namespace ECR3
             }
             // The text is cut to the cell's MaxInputLength and encoded with the printer's text
             // encoding before sending.
-            byte[] tmp = fp.TextEncoding.GetBytes(
+            fp.SendCommand(true, fp.TextEncoding.GetBytes(
                 String.Format(s, (r + add),
                 fix(grid["hdr2_text", r].Value,
                 ((DataGridViewTextBoxCell)grid["hdr2_text", r]).MaxInputLength))
-                );
-            fp.SendCommand(true, tmp);
+                ));
         }
 
         public override bool CanLoad

@@ -270,7 +270,7 @@ namespace Normevio
             int res;
             byte b;
             // Send request
-            byte crc3 = (byte)SEP;
+            byte crc3 = SEP;
             for (int k = 0; k < req.Length; k++) crc3 += req[k];
             crc3 %= 100;
 
@@ -292,12 +292,12 @@ namespace Normevio
                 }
                 else
                     port.DiscardOutBuffer();   
-                sio_write((byte)STX);
+                sio_write(STX);
                 sock.Client.Send(req);
-                sio_write((byte)SEP);
+                sio_write(SEP);
                 sio_write((byte)((crc3 / 10) + '0'));
                 sio_write((byte)((crc3 % 10) + '0'));
-                sio_write((byte)ETX);
+                sio_write(ETX);
                 res = sio_wait(FRAME_ACK_TIMEOUT);
                 // The whole frame is resent, up to FRAME_ACK_RETRIES times, until an ACK arrives
                 // within a second.
@@ -324,7 +324,7 @@ namespace Normevio
                     }
                     else
                     {
-                        sio_write((byte)NAK);
+                        sio_write(NAK);
                         retry++;
                         continue;
                     }
@@ -349,7 +349,7 @@ namespace Normevio
                         }
                         else
                         {
-                            sio_write((byte)NAK);
+                            sio_write(NAK);
                             frame_timeout = true;
                             break;
                         }
@@ -369,7 +369,7 @@ namespace Normevio
                 // bytes cannot be checked.
                 if (ix < 3)
                 {
-                    sio_write((byte)NAK);
+                    sio_write(NAK);
                     retry++;
                     continue;
                 }
@@ -380,7 +380,7 @@ namespace Normevio
                 for (i = 0, crc = 0; i < ix - 2; i++) crc += raw[i];
                 // A checksum mismatch throws rather than NAKing for a resend.
                 if (crc3 != (crc % 100)) throw new ESDException(ESDError.CRC);
-                sio_write((byte)ACK);
+                sio_write(ACK);
                 // The reply drops the trailing separator and the two digits.
                 reply = new byte[ix - 3];
                 Array.Copy(raw, 0, reply, 0, reply.Length);
@@ -506,8 +506,7 @@ namespace Normevio
             if (forbid_receipts) temp += 2;
             if (forbid_report) temp += 4;
             if (send_only_after_report) temp += 8;
-            string temp1 = ((char)temp).ToString();
-            SendCommandGetArray("=", device_password, "J", temp1);
+            SendCommandGetArray("=", device_password, "J", ((char)temp).ToString());
         }
         public ServerSending GetServerSendingSettings(string device_password)
         {
@@ -614,10 +613,8 @@ namespace Normevio
             // from offset 9.
             if (sock != null)
             {
-                int r;
                 byte[] res;
-                r = tcp_request(data_cmd, out res);
-                switch (r)
+                switch (tcp_request(data_cmd, out res))
                 {
                     case 0:
                         int code = 0;
