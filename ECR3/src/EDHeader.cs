@@ -79,7 +79,7 @@ namespace ECR3
 			{
 				if (j > 0) break;
 				string text = str_data(data[j + 1]);
-				int align = 0;
+				int align = (int)hdr_aligns.haText;
 				int max_len = fields[1];
 				if (row.Cells["hdr_width"].OwningColumn.Visible)
 				{
@@ -112,7 +112,7 @@ namespace ECR3
 				if (pad > 0 && (Math.Abs(text.Length - text.Trim().Length - pad) < 2)
 					&& (text.Length > 0))
 				{
-					align = 1;
+					align = (int)hdr_aligns.haCenter;
 				}
 				switch (j)
 				{

@@ -77,11 +77,11 @@ namespace ECR3
 			{
 				Program.form_main.dataCompanyInfo["hdr_text", 0].Value
 					= grid["hdr_data", 0].Value;
-				Program.form_main.dataCompanyInfo["hdr_align", 0].Value = 1; // center
+				Program.form_main.dataCompanyInfo["hdr_align", 0].Value = (int)hdr_aligns.haCenter;
 
 				Program.form_main.dataCompanyInfo["hdr_text", 1].Value
 					= grid["hdr_data", 1].Value;
-				Program.form_main.dataCompanyInfo["hdr_align", 1].Value = 1; // center
+				Program.form_main.dataCompanyInfo["hdr_align", 1].Value = (int)hdr_aligns.haCenter;
 
 				string street = grid["hdr_data", 2].FormattedValue.ToString();
 				// With a value in field 2, header line 3 is "2 3/4 5". Without it, the order
@@ -100,25 +100,25 @@ namespace ECR3
 						grid["hdr_data", 5].Value, grid["hdr_data", 3].Value, grid["hdr_data", 4].Value);
 					Program.form_main.dataCompanyInfo.Rows[2].Tag = "3,4,5";
 				}
-				Program.form_main.dataCompanyInfo["hdr_align", 2].Value = 1; // center
+				Program.form_main.dataCompanyInfo["hdr_align", 2].Value = (int)hdr_aligns.haCenter;
 
 				Program.form_main.dataCompanyInfo["hdr_text", 3].Value
 					= string.Format("{0} {1}"
 						, grid["hdr_data", 6].Value, grid["hdr_data", 7].Value);
-				Program.form_main.dataCompanyInfo["hdr_align", 3].Value = 1; // center
+				Program.form_main.dataCompanyInfo["hdr_align", 3].Value = (int)hdr_aligns.haCenter;
 				Program.form_main.dataCompanyInfo.Rows[3].Tag = "6,7";
 
 				Program.form_main.dataCompanyInfo["hdr_text", 4].Value
 					= grid["hdr_data", 8].Value;
-				Program.form_main.dataCompanyInfo["hdr_align", 4].Value = 1; // center
+				Program.form_main.dataCompanyInfo["hdr_align", 4].Value = (int)hdr_aligns.haCenter;
 
 				Program.form_main.dataCompanyInfo["hdr_text", 5].Value
 					= grid["hdr_data", 9].Value;
-				Program.form_main.dataCompanyInfo["hdr_align", 5].Value = 1; // center
+				Program.form_main.dataCompanyInfo["hdr_align", 5].Value = (int)hdr_aligns.haCenter;
 
 				Program.form_main.dataCompanyInfo["hdr_text", 6].Value
 					= grid["hdr_data", 10].Value;
-				Program.form_main.dataCompanyInfo["hdr_align", 6].Value = 1; // center
+				Program.form_main.dataCompanyInfo["hdr_align", 6].Value = (int)hdr_aligns.haCenter;
 
 				// The Company Info tab is switched to so the built header can be checked and sent
 				// from there.

@@ -615,7 +615,7 @@ namespace ECR3 {
         }
 
         private void dataCompanyInfo_RowsAdded(object sender, DataGridViewRowsAddedEventArgs e) {
-            for (int i = 0; i < e.RowCount; i++) dataCompanyInfo[hdr_align.Name, e.RowIndex + i].Value = 0;
+            for (int i = 0; i < e.RowCount; i++) dataCompanyInfo[hdr_align.Name, e.RowIndex + i].Value = (int)hdr_aligns.haText;
         }
 
         private void FormMain_Shown(object sender, EventArgs e) {

@@ -38,10 +38,10 @@ namespace ECR3
             // This flips the clicked item. For a type item it ends up checked, because it was just
             // unchecked above.
             mi.Checked = !mi.Checked;
-            Program.WriteRegistry(Microsoft.Win32.Registry.CurrentUser, @"Software\Normevio\ECR", "" + "BarcodeText", barcodetextToolStripMenuItem.Checked ? 1 : 0, Microsoft.Win32.RegistryValueKind.DWord);
-            Program.WriteRegistry(Microsoft.Win32.Registry.CurrentUser, @"Software\Normevio\ECR", "" + "BarcodeVertical", barcodeverticalToolStripMenuItem.Checked ? 1 : 0, Microsoft.Win32.RegistryValueKind.DWord);
+            Program.WriteRegistry(Microsoft.Win32.Registry.CurrentUser, @"Software\Normevio\ECR", "BarcodeText", barcodetextToolStripMenuItem.Checked ? 1 : 0, Microsoft.Win32.RegistryValueKind.DWord);
+            Program.WriteRegistry(Microsoft.Win32.Registry.CurrentUser, @"Software\Normevio\ECR", "BarcodeVertical", barcodeverticalToolStripMenuItem.Checked ? 1 : 0, Microsoft.Win32.RegistryValueKind.DWord);
             // Stores the part of the name after ':', or an empty string when no type is selected.
-            Program.WriteRegistry(Microsoft.Win32.Registry.CurrentUser, @"Software\Normevio\ECR", "" + "BarcodeType", (mi_type_barcode != null) ? mi_type_barcode.Name.Remove(0, mi_type_barcode.Name.IndexOf(':') + 1) : "", Microsoft.Win32.RegistryValueKind.String);
+            Program.WriteRegistry(Microsoft.Win32.Registry.CurrentUser, @"Software\Normevio\ECR", "BarcodeType", (mi_type_barcode != null) ? mi_type_barcode.Name.Remove(0, mi_type_barcode.Name.IndexOf(':') + 1) : "", Microsoft.Win32.RegistryValueKind.String);
         }
 
         private void _trans()
@@ -167,7 +167,7 @@ namespace ECR3
                 ((ToolStripMenuItem)mi).Checked = true;
             versionToolStripStatusLabel.Text = "";
             serialToolStripStatusLabel.Text = "";
-            Program.WriteRegistry(Microsoft.Win32.Registry.CurrentUser, @"Software\Normevio\ECR", "" + "Language", Program.lang, Microsoft.Win32.RegistryValueKind.String);
+            Program.WriteRegistry(Microsoft.Win32.Registry.CurrentUser, @"Software\Normevio\ECR", "Language", Program.lang, Microsoft.Win32.RegistryValueKind.String);
         }
         private ECRSerialPort get_port()
         {
@@ -378,7 +378,7 @@ namespace ECR3
                     // Greek department downloads ask the device version first, with only 2
                     // retries, so the probe fails fast. The saved retry count is restored even if
                     // the probe throws. GR_Brivalin_V5 is true only for a reported version equal to
-                    // 5.00, since the decimal is 500 with scale 2.
+                    // 5.00.
                     if (Program.GR_Brivalin && this.ed != null && (this.ed.GetType() == typeof(EDDept)))
                     {
                         int savedRetries = Normevio.ESD.retries;
@@ -391,7 +391,7 @@ namespace ECR3
                                 esd.Ping(true);
                                 var resp = esd.SendCommandGetArray(new string[] { "v/t" });
                                 if (resp.Length == 2)
-                                    Program.GR_Brivalin_V5 = (Program.str2ver(resp[0])) == new decimal(500, 0, 0, false, 2);
+                                    Program.GR_Brivalin_V5 = Program.str2ver(resp[0]) == 5.00M;
                             }
                         }
                         finally
@@ -454,7 +454,7 @@ namespace ECR3
                             // The report parameters are "Y", then the document number (default
                             // "0"), ';' and the client id taken from the leading number of the
                             // combo text. If that cannot be parsed, the id is 0.
-                            Program.report_params = string.Format("{2}{0};{1}", client, client_id, "Y");
+                            Program.report_params = string.Format("Y{0};{1}", client, client_id);
                         }
 
                         // покажи накладна -> затвори я

@@ -563,7 +563,7 @@ namespace ECR3
       {
           for(int i = 0; i < e.RowCount; i++)
           {
-              dataHeaders[hdr2_align.Name, e.RowIndex + i].Value = (int) 0;
+              dataHeaders[hdr2_align.Name, e.RowIndex + i].Value = (int)AlignTypes.Left;
           }
       }
 

@@ -149,7 +149,7 @@ namespace ECR3
                                                     esd.Ping(true);
                                                     string[] res = esd.SendCommandGetArray("v/t");
                                                     if (res.Length == 2)//1 Firmware Version E NVRAM [ver_N]
-                                                        Program.GR_Brivalin_V5 = Program.str2ver(res[0]) == new decimal(500, 0, 0, false, 2);
+                                                        Program.GR_Brivalin_V5 = Program.str2ver(res[0]) == 5.00M;
                                                 }
                                             }
                                             finally

@@ -428,7 +428,7 @@ namespace ECR3
             {
                 s = s.Substring(0, s.Length - 1).TrimEnd();         // Без '\0', премахваме крайните интервали!
             }
-            int align = 0;
+            int align = (int)AlignTypes.Left;
             // The first special line, the greeting, is limited to 20 characters.
             if (row.Index == Program.num_all_headers)
                 ((DataGridViewTextBoxCell)row.Cells["hdr2_text"]).MaxInputLength = 20;
@@ -440,7 +440,7 @@ namespace ECR3
             // that, the row is marked aligned (1).
             int cnt = (len + 1 - s.Trim().Length) >> 1;
             if ((cnt > 0) && (Math.Abs(s.Length - s.Trim().Length - cnt) < 2) && (s.Length > 0))
-                align = 1;
+                align = (int)AlignTypes.Center;
             row.Cells["hdr2_align"].Value = align;
             row.Cells["hdr2_text"].Value = s;
         }

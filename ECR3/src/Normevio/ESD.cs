@@ -130,10 +130,10 @@ namespace Normevio
                 // wrong password or 0x70 when another client holds the device.
                 while (true)
                 {                   
-                    sock.Client.Send(new byte[] { 0x05 });  // request device
+                    sock.Client.Send(new byte[] { ENQ });  // request device
                     rep = new byte[1];
                     sock.Client.Receive(rep);
-                    if (rep[0] == 0x06) break;
+                    if (rep[0] == ACK) break;
                     else if (rep[0] == 0x69)
                     {   // password request
                         // An empty password is replaced by "***" so the request still gets an
