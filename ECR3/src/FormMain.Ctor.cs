@@ -1,4 +1,4 @@
-// FormMain.Ctor: the FormMain constructor and the run-time fields and lists no other file declares.
+// FormMain.Ctor: the FormMain constructor, and the combo lists and run-time fields it sets up.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -29,7 +29,7 @@ namespace ECR3
 		BindingList<cb_list> list_item_unit = cb_values(1, 8);
 
 		/// <summary>
-		/// HS code (10 characters) -> "text,status,uom,tax"; the HS tab is not served by this build,
+		/// HS code (10 characters) -> "text,status,uom,tax"; the HS tab is removed for GR Brivalin,
 		/// so it stays empty.
 		/// </summary>
 		Dictionary<string, string> hs_dict = new Dictionary<string, string>();
@@ -120,7 +120,7 @@ namespace ECR3
 			dataSales.Tag = new FPSale(dataSales);
 			dataReportInvoices.Tag = new ReportInvoices(dataReportInvoices);
 
-			// combo columns that _trans does not bind
+			// combo columns: their lists, value and display members
 			bind(item_user_price, list_user_price);
 			bind(item_count_mode, list_count_mode);
 			bind(item_single_tran, list_single_tran);
@@ -147,8 +147,8 @@ namespace ECR3
 				{ item_unit_name, "T", "" }, { item_taxgroup, "T", "A" }, { item_single_tran, "I", 0 }, { item_category, "I", 0 },
 				{ item_dept, "I", 1 }, { item_in_stock, "D", 0M }, { item_count_mode, "I", 0 } };
 
-			// this build serves the GR Brivalin device: tabs without a path for it go, and so do the
-			// columns its records do not carry
+			// a GR Brivalin device has no use for these tabs, and its records do not carry these
+			// columns
 			if (Program.GR_Brivalin)
 			{
 				foreach (TabPage t in new TabPage[] { tabDiscounts, tabOtherCharges, tabPackages, tabItemText, tabHeaders, tabHeadersPL,
