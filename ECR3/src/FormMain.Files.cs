@@ -357,7 +357,7 @@ namespace ECR3
                             sql = string.Format("INSERT INTO [ARTICLES] ([{0}]", Program.msg("XLS_PLUNO", Program.lang, "XLS_PLUNO"));
                             // The item number is the row index offset by the grid's RowBase, so
                             // with RowBase 1 the third row (index 2) is written as 3.
-                            cmd.Parameters.Add("XLS_PLUNO", System.Data.OleDb.OleDbType.Integer).Value = row.Index + ((BaseECR)ed.grid.Tag).RowBase;
+                            cmd.Parameters.Add("XLS_PLUNO", System.Data.OleDb.OleDbType.Integer).Value = row.Index + ed.RowBase;
                             for (int c = 0; c < imp_table.GetLength(0); c++)
                             {
                                 DataGridViewColumn col = imp_table[c, 0] as DataGridViewColumn;
@@ -847,7 +847,7 @@ namespace ECR3
                     update_combobox_list();
                     for (int n = 0; n < dsc.Length; n++)
                     {
-                        int i = cd.gridClientDiscounts.Rows.Add();
+                        cd.gridClientDiscounts.Rows.Add();
                         if (n < dataDepartments.Rows.Count)
                             cd.gridClientDiscounts["cd_dept_name", n].Value = dataDepartments["dept_name", n].Value;
                         // A stored number beyond the current discount list is left unset so the

@@ -282,10 +282,10 @@ namespace ECR3
                     data.Add(l);
                     if (ed.MaxRows < 200)
 						update_rows( ii + 1 - skip);
-					else if (last_update != (ii + 1 - skip)/1)
+					else if (last_update != (ii + 1 - skip))
 					{
 						update_rows(ii + 1 - skip);
-						last_update = (ii + 1 - skip)/1;
+						last_update = (ii + 1 - skip);
 					}
 
 					if (progressBar1.Style != ProgressBarStyle.Marquee)
@@ -314,10 +314,10 @@ namespace ECR3
 					
 					if (ed.MaxRows < 200)
 						update_rows(ii + 1 - skip);
-					else if (last_update != (ii + 1 - skip)/1)
+					else if (last_update != (ii + 1 - skip))
 					{
 						update_rows(ii + 1 - skip);
-						last_update = (ii + 1 - skip)/1;
+						last_update = (ii + 1 - skip);
 					}
 					
 					if (progressBar1.Style != ProgressBarStyle.Marquee)
@@ -517,7 +517,7 @@ namespace ECR3
                     {
 						if (hdr_line_1)
 						{
-							string cmd = string.Format("H");
+							string cmd = "H";
 							for (int ii = 0; ii < 10; ii++)
 							{
 								cmd += string.Format("/1/{0}",
@@ -529,7 +529,7 @@ namespace ECR3
 
 						if (hdr_line_2)
 						{
-							string cmd = string.Format("F");
+							string cmd = "F";
 							for (int ii = 10; ii < 12; ii++)
 							{
 								cmd += string.Format("/1/{0}",
