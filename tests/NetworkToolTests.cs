@@ -278,19 +278,19 @@ namespace Tests
 			PropertyInfo en = s.GetType().GetProperty("langEN");
 			using (var f = new Form1(new string[0]))
 			{
-				run(() => field<RadioButton>(f, "rbLangGR").Checked = true);
+				run(() => field<RadioButton>(f, "rbLangEN").Checked = true);
 				Assert.False((bool)en.GetValue(s));
-				Assert.Contains("needs to restart", run(() => field<RadioButton>(f, "rbLangEN").Checked = true));
+				Assert.Contains("needs to restart", run(() => field<RadioButton>(f, "rbLangGR").Checked = true));
 				Assert.True((bool)en.GetValue(s));
-				run(() => field<RadioButton>(f, "rbLangGR").Checked = true);
+				run(() => field<RadioButton>(f, "rbLangEN").Checked = true);
 			}
-			net::NetworkSettings_Brivalin.Translator.EN = true;
+			net::NetworkSettings_Brivalin.Translator.GR = true;
 			try
 			{
 				using (var f = new Form1(new string[0]))
 					Assert.Equal("Ανάγνωση", text(f, "btnReadNetSettingsAll"));
 			}
-			finally { net::NetworkSettings_Brivalin.Translator.EN = false; }
+			finally { net::NetworkSettings_Brivalin.Translator.GR = false; }
 		}
 	}
 }

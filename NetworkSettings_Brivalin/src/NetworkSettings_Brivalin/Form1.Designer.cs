@@ -17,8 +17,8 @@ namespace NetworkSettings_Brivalin
         private System.Windows.Forms.Button btnBTTest;
         private System.Windows.Forms.CheckBox cbAllowBT;
         private System.Windows.Forms.Label lblBt;
-        private System.Windows.Forms.RadioButton rbLangGR;
         private System.Windows.Forms.RadioButton rbLangEN;
+        private System.Windows.Forms.RadioButton rbLangGR;
         private System.Windows.Forms.Label label17;
         private System.Windows.Forms.ComboBox tsCmbPorts;
         private System.Windows.Forms.ComboBox tsCmbBaud;
@@ -205,8 +205,8 @@ namespace NetworkSettings_Brivalin
             this.btnSaveRegFD = new System.Windows.Forms.Button();
             this.btnReadRegFD = new System.Windows.Forms.Button();
             this.lblBt = new System.Windows.Forms.Label();
-            this.rbLangGR = new System.Windows.Forms.RadioButton();
             this.rbLangEN = new System.Windows.Forms.RadioButton();
+            this.rbLangGR = new System.Windows.Forms.RadioButton();
             this.label17 = new System.Windows.Forms.Label();
             this.tsCmbPorts = new System.Windows.Forms.ComboBox();
             this.tsCmbBaud = new System.Windows.Forms.ComboBox();
@@ -1171,33 +1171,33 @@ namespace NetworkSettings_Brivalin
             this.lblBt.Text = "Bluetooth - No";
             this.lblBt.Visible = false;
             // 
-            // rbLangGR
-            // 
-            this.rbLangGR.AutoSize = true;
-            this.rbLangGR.BackColor = System.Drawing.Color.Transparent;
-            this.rbLangGR.Checked = true;
-            this.rbLangGR.Font = new System.Drawing.Font("Segoe UI", 9F);
-            this.rbLangGR.Location = new System.Drawing.Point(425, 9);
-            this.rbLangGR.Name = "rbLangGR";
-            this.rbLangGR.Size = new System.Drawing.Size(40, 19);
-            this.rbLangGR.TabIndex = 6;
-            this.rbLangGR.TabStop = true;
-            this.rbLangGR.Text = "EN";
-            this.rbLangGR.UseVisualStyleBackColor = false;
-            this.rbLangGR.CheckedChanged += new System.EventHandler(this.rbLangGR_CheckedChanged);
-            // 
             // rbLangEN
             // 
             this.rbLangEN.AutoSize = true;
             this.rbLangEN.BackColor = System.Drawing.Color.Transparent;
+            this.rbLangEN.Checked = true;
             this.rbLangEN.Font = new System.Drawing.Font("Segoe UI", 9F);
-            this.rbLangEN.Location = new System.Drawing.Point(471, 9);
+            this.rbLangEN.Location = new System.Drawing.Point(425, 9);
             this.rbLangEN.Name = "rbLangEN";
             this.rbLangEN.Size = new System.Drawing.Size(40, 19);
-            this.rbLangEN.TabIndex = 7;
-            this.rbLangEN.Text = "GR";
+            this.rbLangEN.TabIndex = 6;
+            this.rbLangEN.TabStop = true;
+            this.rbLangEN.Text = "EN";
             this.rbLangEN.UseVisualStyleBackColor = false;
             this.rbLangEN.CheckedChanged += new System.EventHandler(this.rbLangEN_CheckedChanged);
+            // 
+            // rbLangGR
+            // 
+            this.rbLangGR.AutoSize = true;
+            this.rbLangGR.BackColor = System.Drawing.Color.Transparent;
+            this.rbLangGR.Font = new System.Drawing.Font("Segoe UI", 9F);
+            this.rbLangGR.Location = new System.Drawing.Point(471, 9);
+            this.rbLangGR.Name = "rbLangGR";
+            this.rbLangGR.Size = new System.Drawing.Size(40, 19);
+            this.rbLangGR.TabIndex = 7;
+            this.rbLangGR.Text = "GR";
+            this.rbLangGR.UseVisualStyleBackColor = false;
+            this.rbLangGR.CheckedChanged += new System.EventHandler(this.rbLangGR_CheckedChanged);
             // 
             // label17
             // 
@@ -1329,8 +1329,8 @@ namespace NetworkSettings_Brivalin
             this.Controls.Add(this.lblInfo);
             this.Controls.Add(this.lblAppVer);
             this.Controls.Add(this.label5);
-            this.Controls.Add(this.rbLangEN);
             this.Controls.Add(this.rbLangGR);
+            this.Controls.Add(this.rbLangEN);
             this.Controls.Add(this.lblBt);
             this.Controls.Add(this.btnFindDevice);
             this.Controls.Add(this.tsCmbBaud);

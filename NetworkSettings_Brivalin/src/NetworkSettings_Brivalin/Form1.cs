@@ -43,9 +43,9 @@ namespace NetworkSettings_Brivalin
                 this.Text = "Ρυθμίσεις δικτύου - Brivalin";
 
             if (Properties.Settings.Default.langEN)
-                rbLangEN.Checked = true;
-            else
                 rbLangGR.Checked = true;
+            else
+                rbLangEN.Checked = true;
             //use the port and baud given as "port:baud" in the arguments
 
             if (args.Length == 1 && args[0].IndexOf(':') != -1)
@@ -863,7 +863,7 @@ namespace NetworkSettings_Brivalin
         {
             try
             {
-                if (rbLangEN.Checked)
+                if (rbLangGR.Checked)
                 {
                     if (Properties.Settings.Default.langEN != true)
                     {
@@ -874,7 +874,7 @@ namespace NetworkSettings_Brivalin
                         return;
                 }
 
-                else if (rbLangGR.Checked)
+                else if (rbLangEN.Checked)
                 {
                     if (Properties.Settings.Default.langEN != false)
                     {
@@ -963,12 +963,12 @@ namespace NetworkSettings_Brivalin
             }
         }
 
-        private void rbLangGR_CheckedChanged(object sender, EventArgs e)
+        private void rbLangEN_CheckedChanged(object sender, EventArgs e)
         {
             translate();
         }
 
-        private void rbLangEN_CheckedChanged(object sender, EventArgs e)
+        private void rbLangGR_CheckedChanged(object sender, EventArgs e)
         {
             translate();
         }

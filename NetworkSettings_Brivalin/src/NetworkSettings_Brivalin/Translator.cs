@@ -98,7 +98,7 @@ Network settings are not supported!@Οι ρυθμίσεις δικτύου δε�
 
         private const string file4translate = "to_translate.txt";
 
-        public static bool EN = Properties.Settings.Default.langEN;
+        public static bool GR = Properties.Settings.Default.langEN;
         public static Dictionary<string, string> translate = new Dictionary<string, string>();
         public static bool loadDic = false;
 
@@ -119,9 +119,9 @@ Network settings are not supported!@Οι ρυθμίσεις δικτύου δε�
                 Translator.INIT();
                 loadDic = true;
             }
-            // When EN is true, text is translated to Greek; when it is false, text passes through
+            // When GR is true, text is translated to Greek; when it is false, text passes through
             // unchanged. Null and empty strings are returned as they are.
-            if (!EN || string.IsNullOrEmpty(s)) return s;
+            if (!GR || string.IsNullOrEmpty(s)) return s;
             if (translate.ContainsKey(s)) return translate[s];
             // An unknown text gets a "T_" prefix so it stands out on screen.
             return "T_" + s;

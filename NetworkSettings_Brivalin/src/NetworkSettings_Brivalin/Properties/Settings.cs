@@ -28,6 +28,7 @@ namespace NetworkSettings_Brivalin.Properties
             set { this["Baud"] = value; }
         }
 
+        /// <summary>True shows the texts in Greek (rbLangGR), false in English.</summary>
         [UserScopedSetting]
         [DefaultSettingValue("False")]
         public bool langEN
