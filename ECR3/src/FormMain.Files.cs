@@ -53,9 +53,9 @@ namespace ECR3
                     bool isXml = Path.GetExtension(openFileDialog1.FileName).ToLower() == ".xml";
                     if (!isXml)
                     {
-                        string[] file = File.ReadAllLines(openFileDialog1.FileName, Encoding.UTF8);
-                        if (file.Length > 0)
-                            if (file[0].IndexOf("<?xml") != -1)
+                        string[] lines = File.ReadAllLines(openFileDialog1.FileName, Encoding.UTF8);
+                        if (lines.Length > 0)
+                            if (lines[0].IndexOf("<?xml") != -1)
                                 isXml = true;
                     }
 
